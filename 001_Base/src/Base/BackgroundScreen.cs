@@ -1,0 +1,83 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Storage;
+
+
+namespace Base
+{
+    public class BackgroundScreen : BaseBackgroundScreen
+    {
+        ScrollingBackdrop m_backGround1;
+        ScrollingBackdrop m_backGround2;
+
+        Color m_backgroundColor = Color.Black;
+
+        Rectangle m_background = Rectangle.Empty;
+
+        public BackgroundScreen()
+        {
+        }
+
+        public override void LoadContent()
+        {
+            base.LoadContent();
+
+            if (content == null)
+                content = new ContentManager(ScreenManager.Game.Services, "Content");
+
+            backgroundTexture = content.Load<Texture2D>("background");
+
+            Texture2D initT1_2 = content.Load<Texture2D>("mountain1");
+            Texture2D initT2_2 = content.Load<Texture2D>("mountain1");
+            m_backGround1 = new ScrollingBackdrop(initT1_2, initT2_2, 0.15f, 432);
+
+            Texture2D initT1 = content.Load<Texture2D>("mountain_3");
+            Texture2D initT2 = content.Load<Texture2D>("orage");
+
+            m_backGround2 = new ScrollingBackdrop(initT1, initT2, 0.2f, 500);
+        }
+
+        public override void UnloadContent()
+        {
+            content.Unload();
+        }
+
+        public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
+        {
+            base.Update(gameTime, otherScreenHasFocus, false);
+
+            // Scroll the background
+            m_backGround1.Update(gameTime);
+            m_backGround2.Update(gameTime);
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            // Get some stuff that we'll need for drawing
+            SmartSpriteBatch spriteBatch = ScreenManager.SpriteBatch;
+            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
+                      
+
+            m_background.Width = viewport.Width;
+            m_background.Height = viewport.Height;
+
+            byte fade = TransitionAlpha;
+
+            m_backgroundColor.R = fade;
+            m_backgroundColor.G = fade;
+            m_backgroundColor.B = fade;
+
+            spriteBatch.Begin();
+
+            spriteBatch.Draw(backgroundTexture, m_background, m_backgroundColor);
+            spriteBatch.ScaledDraw(m_backGround2.getSource1, m_backGround2.Position1, m_backgroundColor);
+            spriteBatch.ScaledDraw(m_backGround2.getSource2, m_backGround2.Position2, m_backgroundColor);
+
+            spriteBatch.End();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace PlatformanceBase
+{
+    public enum EFollow
+    {
+        CheckPoint,
+        Collider
+    }
+}

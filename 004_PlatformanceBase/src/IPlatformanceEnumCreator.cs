@@ -1,0 +1,7 @@
+namespace PlatformanceBase
+{
+    public interface IPlatformanceEnumCreator
+    {
+        PlatformanceCompletionEnum Create();
+    }
+}

@@ -1,0 +1,9 @@
+namespace PlatformanceBase
+{
+    public enum PlatformanceBaseSounds
+    {
+        AwakeGhost,
+        ActivateCheckPoint,
+        Die
+    }
+}
