@@ -5,7 +5,9 @@ namespace PlatformBaseDataTypes
     public enum ECircularPlatformType
     {
         Clockwise,
-        CounterClockWise
+        CounterClockWise,
+        Direct = Clockwise,
+        AnticlockWise = CounterClockWise
     }
 
     public class SwitchTextureUpdaterParams : ITextureUpdaterParams

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework.Content;
 using Base;
 using PlatformBase;
-using Microsoft.Xna.Framework.Storage;
 
 
 namespace PlatformanceBase

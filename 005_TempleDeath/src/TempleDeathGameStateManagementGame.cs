@@ -55,7 +55,7 @@ namespace TempleDeath {
         {
             return TempleDeathStorage.Attach(this, false);
         }
-        protected override void OnExiting(object sender, EventArgs args) {
+        protected override void OnExiting(object sender, Microsoft.Xna.Framework.ExitingEventArgs args) {
             base.OnExiting(sender, args);
             GamerProgression.OnExitingGame();
         }

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Base;
 
 
-using WindowsPlatformBaseDataTypes;
 
 namespace PlatformBase
 {

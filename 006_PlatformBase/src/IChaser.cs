@@ -42,7 +42,7 @@ namespace PlatformBase
         {
             for ( int i = 0 ; i < m_chaserInfoArray.Length ; ++i )
             {
-                m_chaserInfoArray[i].CurrentMovable.RemoveFromCluster();
+                ((Clusterizable)m_chaserInfoArray[i].CurrentMovable).RemoveFromCluster();
             }
             base.Unlock();
         }

@@ -7,7 +7,7 @@ using PlatformBase;
 
 namespace PlatformBase
 {
-	public interface ICollisionUpdater
+	public interface ICollisionUpdater : IUpdatable
 	{
 		CollisionStruct GetCollisionStruct();
 		void GrabCollisionStruct(out CollisionStruct a_collisionStruct);

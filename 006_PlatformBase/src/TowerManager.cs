@@ -33,7 +33,7 @@ namespace PlatformBase
             
             this.m_random = new Random(System.DateTime.Now.Millisecond);
             
-            Movable tower = new Movable(a_content, null);
+            Movable tower = new Movable(a_content, (string)null);
             tower.LocalPosition = new Vector2(a_towerRect.X, a_towerRect.Y);
             tower.Visible = false;
 

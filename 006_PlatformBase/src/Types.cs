@@ -4,13 +4,6 @@ using PlatformBaseDataTypes;
 
 namespace PlatformBase
 {
-    public interface ICollisionUpdater : IUpdatable
-    {
-        CollisionStruct GetCollisionStruct();
-        void GrabCollisionStruct(out CollisionStruct a_collisionStruct);
-        void SetCollisionStruct(CollisionStruct a_collisionStruct);
-    }
-
     public interface IPositionUpdater : IUpdatable
     {
         Vector2 GetPosition();
@@ -50,7 +43,9 @@ namespace PlatformBase
         Running,
         Over,
         Success,
-        DemoOver
+        DemoOver,
+        CompletedLevel = Success,
+        GameIsPurchaseTrial = DemoOver
     }
 
     // Music collection

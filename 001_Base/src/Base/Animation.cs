@@ -15,6 +15,7 @@ namespace Base
         {
             Linear,
             Cubic,
+            QUADRATIC_OUT,
         }
 
         public enum State
@@ -31,6 +32,8 @@ namespace Base
             Single,   
             Looping,   
             Pingpong,
+            Once = Single,
+            Forever = Looping,
         }
 
         private Interpolation   m_InterpolationType;

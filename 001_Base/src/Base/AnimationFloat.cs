@@ -40,6 +40,10 @@ namespace Base
             {
                     return (MathHelper.SmoothStep(StartValue, EndValue, t));
             }
+            else if (InterpolationType == Interpolation.QUADRATIC_OUT)
+            {
+                    return (MathHelper.Lerp(StartValue, EndValue, t * (2.0f - t)));
+            }
             else
             {
                     return (MathHelper.Lerp(StartValue, EndValue, t));               

@@ -42,6 +42,9 @@ namespace Base
                         MathHelper.SmoothStep(StartValue.Y, EndValue.Y, t));
             }
 
+            if (InterpolationType == Interpolation.QUADRATIC_OUT)
+                t = t * (2.0f - t);
+
             return new Vector2(
                     MathHelper.Lerp(StartValue.X, EndValue.X, t),
                     MathHelper.Lerp(StartValue.Y, EndValue.Y, t));

@@ -13,7 +13,6 @@ using Controls;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
 
 using Highscores2;
 
@@ -145,7 +144,7 @@ namespace Base
         /// <summary>
         /// save highscore
         /// </summary>
-        protected override void OnExiting( Object sender, EventArgs args )
+        protected override void OnExiting( Object sender, ExitingEventArgs args )
         {
             // Save the high scores
             Storage.Instance.StartSaving();

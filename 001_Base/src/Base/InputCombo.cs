@@ -28,7 +28,7 @@ namespace Base
         /// Nothing here ever reassigns this, so the first check in HandleInput returns false on
         /// every frame where the pad is at rest.
         /// </summary>
-        private GamePadState m_lastInput = new GamePadState(Vector2.Zero, Vector2.Zero,0.0f,0.0f);
+        private GamePadState m_lastInput = new GamePadState(Vector2.Zero, Vector2.Zero,0.0f,0.0f, new Buttons[0]);
 
         public InputCombo(GamePadState[] a_comboArray)
         {

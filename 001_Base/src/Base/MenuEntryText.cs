@@ -1,5 +1,4 @@
 using Microsoft.Xna.Framework;
-using BaseAudio = BelteRel.BaseAudio;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Base

@@ -1,4 +1,3 @@
-using BelteRel;
 
 namespace Base
 {
@@ -7,7 +6,6 @@ namespace Base
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Content;
     using Microsoft.Xna.Framework.Graphics;
-    using BaseAudio = BelteRel.BaseAudio;
 
     /// <summary>
     /// Base class for screens that contain a menu of options. The user can

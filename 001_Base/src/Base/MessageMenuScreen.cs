@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using BaseAudio = BelteRel.BaseAudio;
 
 namespace Base
 {
@@ -99,7 +98,7 @@ namespace Base
             Rectangle background = new Rectangle((int)textPosition.X - 48, (int)textPosition.Y - 48, (int)textSize.X + 96, (int)textSize.Y + 96);
 
             // Fade the popup alpha during transitions.
-            Color color = new Color(255, 255, 255, TransitionAlpha);
+            Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 
             spriteBatch.Begin();
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using BaseAudio = BelteRel.BaseAudio;
 
 namespace Base
 {

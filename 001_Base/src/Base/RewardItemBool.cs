@@ -1,4 +1,3 @@
-using BelteRel;
 using Microsoft.Xna.Framework;
 using BaseDataTypes;
 

@@ -144,6 +144,18 @@ namespace Base
         #region Properties
 
         /// <summary>
+        /// The gamer services of the game's player: Gamer is the gamer signed in on pad One or,
+        /// when nobody is, that pad's local player.
+        /// </summary>
+        public static class GamerServices
+        {
+            public static SignedInGamer Gamer
+            {
+                get { return Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[PlayerIndex.One] ?? new SignedInGamer(PlayerIndex.One, "Computer"); }
+            }
+        }
+
+        /// <summary>
         /// The base <see cref="Content"/>.
         /// </summary>
         public ContentManager Content

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Base;
 using BaseDataTypes;
-using BaseDataErrors;
 
 namespace TempleDeath
 {

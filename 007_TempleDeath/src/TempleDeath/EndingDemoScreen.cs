@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Base;
 using PlatformanceBase;
-using BaseDataErrors;
 
 namespace TempleDeath
 {

@@ -37,7 +37,7 @@ namespace TempleDeath
     /// <summary>
     /// Simple Done or Exit screen to know if the user wants to by the full version, wants to stay in the demo version or doesn't know
     /// </summary>
-    public enum EndingDemoScreenStates { Buy, DoNotBuy, Neutral }
+    public enum EndingDemoScreenStates { Buy, DoNotBuy, Neutral, BuyVersion = Buy }
 
     /// <summary>
     /// Internal class keeping each of the 9 rewards

@@ -1,0 +1,145 @@
+/*
+ * Holds a game's rewards (or flopwards) as an array of BaseRewardItem indexed by the game's enum.
+ * A subclass fills the array, the message background and the font scale in its Initialize override,
+ * registers every item, then calls this Initialize, which keeps the screen manager and loads the
+ * not-done and done pictures of each item. ProcessReward advances one item; the item starts its own
+ * message clock when it becomes done. DrawMessage draws, over every screen, the message of each item
+ * whose clock runs and counts that clock down; DrawInRewardScreen draws the board pictures.
+ */
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Base
+{
+    public class BaseRewardsManager
+    {
+        // An instance field despite the ms_ prefix: the rewards and the flopwards managers both
+        // assign their own array here, and a shared static array would be overwritten by whichever
+        // manager is initialized last.
+        protected BaseRewardItem[] ms_rewardsArray;
+        protected Texture2D m_msgBackground;
+        protected float m_fontScale = 1.0f;
+
+        private ScreenManager m_screenManager;
+        private Texture2D[] m_notDonePictures;
+        private Texture2D[] m_donePictures;
+
+        public BaseRewardsManager()
+        {
+        }
+
+        /// <summary>
+        /// Called by the subclasses after they registered their items.
+        /// </summary>
+        public virtual void Initialize(ScreenManager a_screenManager, ContentManager a_content)
+        {
+            m_screenManager = a_screenManager;
+
+            int count = (ms_rewardsArray == null) ? 0 : ms_rewardsArray.Length;
+            m_notDonePictures = new Texture2D[count];
+            m_donePictures = new Texture2D[count];
+
+            for (int i = 0; i < count; i++)
+            {
+                BaseRewardItem reward = ms_rewardsArray[i];
+                if (reward == null)
+                    continue;
+
+                m_notDonePictures[i] = a_content.Load<Texture2D>(reward.PictureName);
+                m_donePictures[i] = a_content.Load<Texture2D>(reward.Title);
+            }
+        }
+
+        protected void RegisterReward(int a_rewardIndex, BaseRewardItem a_reward)
+        {
+            ms_rewardsArray[a_rewardIndex] = a_reward;
+        }
+
+        /// <summary>
+        /// Returns true when the reward has just become done, so the caller can save.
+        /// </summary>
+        protected bool ProcessReward(int a_rewardIndex)
+        {
+            BaseRewardItem reward = ms_rewardsArray[a_rewardIndex];
+            if (reward == null)
+                return false;
+
+            return reward.Process();
+        }
+
+        /// <summary>
+        /// Draws, in its own Begin/End pair, the message of every item whose clock runs.
+        /// </summary>
+        public void DrawMessage(GameTime gameTime)
+        {
+            if (ms_rewardsArray == null || m_screenManager == null)
+                return;
+
+            SmartSpriteBatch spriteBatch = m_screenManager.SpriteBatch;
+            SpriteFont font = m_screenManager.Font;
+            int elapsedMs = (int)gameTime.ElapsedGameTime.TotalMilliseconds;
+            bool begun = false;
+
+            for (int i = 0; i < ms_rewardsArray.Length; i++)
+            {
+                BaseRewardItem reward = ms_rewardsArray[i];
+                if (reward == null || !reward.IsMessageDisplayed)
+                    continue;
+
+                if (!begun)
+                {
+                    spriteBatch.Begin();
+                    begun = true;
+                }
+
+                Point screenPos = reward.ScreenPos;
+                Vector2 textPos = new Vector2(screenPos.X, screenPos.Y);
+
+                if (m_msgBackground != null)
+                {
+                    spriteBatch.ScaledDraw(m_msgBackground,
+                        new Rectangle(screenPos.X, screenPos.Y, m_msgBackground.Width, m_msgBackground.Height),
+                        Color.White);
+
+                    // The text is centred on the background.
+                    Vector2 textSize = font.MeasureString(reward.Message) * m_fontScale;
+                    textPos.X += (m_msgBackground.Width - textSize.X) / 2.0f;
+                    textPos.Y += (m_msgBackground.Height - textSize.Y) / 2.0f;
+                }
+
+                spriteBatch.ScaledDrawString(font, reward.Message, textPos, reward.MessageColor,
+                    0, Vector2.Zero, m_fontScale, SpriteEffects.None, 0);
+
+                reward.UpdateMessageClock(elapsedMs);
+            }
+
+            if (begun)
+                spriteBatch.End();
+        }
+
+        /// <summary>
+        /// Draws each item's done or not-done picture at its board position. The caller (the
+        /// reward screen) has already begun the screen manager's sprite batch and draws the titles.
+        /// </summary>
+        public void DrawInRewardScreen()
+        {
+            if (ms_rewardsArray == null || m_screenManager == null)
+                return;
+
+            SmartSpriteBatch spriteBatch = m_screenManager.SpriteBatch;
+
+            for (int i = 0; i < ms_rewardsArray.Length; i++)
+            {
+                BaseRewardItem reward = ms_rewardsArray[i];
+                if (reward == null)
+                    continue;
+
+                Texture2D picture = reward.IsDone() ? m_donePictures[i] : m_notDonePictures[i];
+                Point pos = reward.RewardScreenPos;
+
+                spriteBatch.ScaledDraw(picture, new Rectangle(pos.X, pos.Y, picture.Width, picture.Height), Color.White);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Base
+{
+    public enum EFps
+    {
+        E_FPS60,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Base
+{
+    /// <summary>
+    /// Object a dynamic menu can describe; the layer decides which object's menu wins.
+    /// </summary>
+    public interface IDescriptible
+    {
+        int GetLayer();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Base
+{
+    /// <summary>
+    /// Menu sounds of BaseAudio.Instance, by index.
+    /// </summary>
+    public enum MenuSoundType
+    {
+        MOVE,
+        SELECT,
+        CANCEL,
+    }
+}
