@@ -36,18 +36,13 @@ namespace Base
         {
             m_screenManager = a_screenManager;
 
-            int count = (ms_rewardsArray == null) ? 0 : ms_rewardsArray.Length;
-            m_notDonePictures = new Texture2D[count];
-            m_donePictures = new Texture2D[count];
+            m_notDonePictures = new Texture2D[ms_rewardsArray.Length];
+            m_donePictures = new Texture2D[ms_rewardsArray.Length];
 
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < ms_rewardsArray.Length; i++)
             {
-                BaseRewardItem reward = ms_rewardsArray[i];
-                if (reward == null)
-                    continue;
-
-                m_notDonePictures[i] = a_content.Load<Texture2D>(reward.PictureName);
-                m_donePictures[i] = a_content.Load<Texture2D>(reward.Title);
+                m_notDonePictures[i] = a_content.Load<Texture2D>(ms_rewardsArray[i].PictureName);
+                m_donePictures[i] = a_content.Load<Texture2D>(ms_rewardsArray[i].Title);
             }
         }
 
@@ -61,11 +56,7 @@ namespace Base
         /// </summary>
         protected bool ProcessReward(int a_rewardIndex)
         {
-            BaseRewardItem reward = ms_rewardsArray[a_rewardIndex];
-            if (reward == null)
-                return false;
-
-            return reward.Process();
+            return ms_rewardsArray[a_rewardIndex].Process();
         }
 
         /// <summary>
@@ -73,49 +64,33 @@ namespace Base
         /// </summary>
         public void DrawMessage(GameTime gameTime)
         {
-            if (ms_rewardsArray == null || m_screenManager == null)
-                return;
-
             SmartSpriteBatch spriteBatch = m_screenManager.SpriteBatch;
             SpriteFont font = m_screenManager.Font;
-            int elapsedMs = (int)gameTime.ElapsedGameTime.TotalMilliseconds;
-            bool begun = false;
 
-            for (int i = 0; i < ms_rewardsArray.Length; i++)
+            spriteBatch.Begin();
+
+            foreach (BaseRewardItem reward in ms_rewardsArray)
             {
-                BaseRewardItem reward = ms_rewardsArray[i];
-                if (reward == null || !reward.IsMessageDisplayed)
+                if (!reward.IsMessageDisplayed)
                     continue;
 
-                if (!begun)
-                {
-                    spriteBatch.Begin();
-                    begun = true;
-                }
-
                 Point screenPos = reward.ScreenPos;
-                Vector2 textPos = new Vector2(screenPos.X, screenPos.Y);
+                spriteBatch.ScaledDraw(m_msgBackground,
+                    new Rectangle(screenPos.X, screenPos.Y, m_msgBackground.Width, m_msgBackground.Height),
+                    Color.White);
 
-                if (m_msgBackground != null)
-                {
-                    spriteBatch.ScaledDraw(m_msgBackground,
-                        new Rectangle(screenPos.X, screenPos.Y, m_msgBackground.Width, m_msgBackground.Height),
-                        Color.White);
-
-                    // The text is centred on the background.
-                    Vector2 textSize = font.MeasureString(reward.Message) * m_fontScale;
-                    textPos.X += (m_msgBackground.Width - textSize.X) / 2.0f;
-                    textPos.Y += (m_msgBackground.Height - textSize.Y) / 2.0f;
-                }
+                // The text is centred on the background.
+                Vector2 textSize = font.MeasureString(reward.Message) * m_fontScale;
+                Vector2 textPos = new Vector2(screenPos.X + (m_msgBackground.Width - textSize.X) / 2.0f,
+                    screenPos.Y + (m_msgBackground.Height - textSize.Y) / 2.0f);
 
                 spriteBatch.ScaledDrawString(font, reward.Message, textPos, reward.MessageColor,
                     0, Vector2.Zero, m_fontScale, SpriteEffects.None, 0);
 
-                reward.UpdateMessageClock(elapsedMs);
+                reward.UpdateMessageClock((int)gameTime.ElapsedGameTime.TotalMilliseconds);
             }
 
-            if (begun)
-                spriteBatch.End();
+            spriteBatch.End();
         }
 
         /// <summary>
@@ -124,17 +99,11 @@ namespace Base
         /// </summary>
         public void DrawInRewardScreen()
         {
-            if (ms_rewardsArray == null || m_screenManager == null)
-                return;
-
             SmartSpriteBatch spriteBatch = m_screenManager.SpriteBatch;
 
             for (int i = 0; i < ms_rewardsArray.Length; i++)
             {
                 BaseRewardItem reward = ms_rewardsArray[i];
-                if (reward == null)
-                    continue;
-
                 Texture2D picture = reward.IsDone() ? m_donePictures[i] : m_notDonePictures[i];
                 Point pos = reward.RewardScreenPos;
 
