@@ -1706,6 +1706,7 @@ namespace TempleDeath
 
         CheckPoint checkPoint = AddCheckPoint(content, a_checkPointManager, linearTextureUpdater, new Vector2(782, 235));
         checkPoint.Completion = new TempleDeathCompletionEnum ( ECompletion.Actress );
+        a_checkPointManager.MarketPlaceCheckPoint = checkPoint;
         }
 
 		private void RegisterCheckpoints(ContentManager content, CheckPointManager a_checkPointManager, LinearTextureUpdater a_linearTextureUpdater, bool a_crystalVisible)

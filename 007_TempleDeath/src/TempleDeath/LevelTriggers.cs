@@ -1,19 +1,97 @@
+using PlatformBase;
+
 namespace TempleDeath
 {
+    /// <summary>
+    /// What the level's triggers do: they set going the updaters, platforms and bullets the
+    /// constructor prepares.
+    /// </summary>
     public partial class Level
     {
-        bool is_forster_in_down_left_position() { return false; }
-        void go_forster_to_the_up() { }
-        bool is_forster_board_reachable() { return false; }
-        void go_on_forster_board() { }
-        void dimension_evolve() { }
-        void go_to_the_area_where_headable_rotating_platforms_are() { }
-        bool downContactTrigger1HasBeenReached() { return false; }
-        void onContactTrigger1() { }
-        bool downContactTrigger2HasBeenReached() { return false; }
-        void onContactTrigger2() { }
-        void on_trolley_arrived() { }
-        void on_deferred_platform_contact() { }
-        void on_magma_contact() { }
+        #region forster board
+        // the board runs once it has been called, and is thrown off at the end of its run
+        bool is_forster_in_down_left_position()
+        {
+            return isInitiallyActive;
+        }
+
+        // the board leaves its run upwards: the first time on the "went up" curve, then on the "went down" one
+        void go_forster_to_the_up()
+        {
+            isInitiallyActive = false;
+            if (levelFlag_m)
+                unusedPlatform.PositionUpdater = secondGravityUpdater;
+            else
+                unusedPlatform.PositionUpdater = firstGravityUpdater;
+            levelFlag_m = true;
+        }
+
+        // the board can be called when no board is running
+        bool is_forster_board_reachable()
+        {
+            return isInitiallyActive == false;
+        }
+
+        // a forster board comes along the conveyor to carry the hero left
+        void go_on_forster_board()
+        {
+            isInitiallyActive = true;
+            unusedPlatform = new Platform(screenManager_m.Content, StringResources.DecodeString(-481200490), StringResources.DecodeString(-481201817), globalClusterSet_m, CurrentHero);
+            unusedPlatform.PositionUpdater = loopPositionUpdater;
+            NearDynamicObjects.Add(unusedPlatform);
+        }
+        #endregion
+
+        // the hidden platform appears
+        void dimension_evolve()
+        {
+            hiddenPlatform.Visible = true;
+        }
+
+        // the spring platform starts moving towards the rotating platforms
+        void go_to_the_area_where_headable_rotating_platforms_are()
+        {
+            springPlatform.PositionUpdater = springPositionUpdater;
+        }
+
+        #region mirror: the first platform stops it, the second one starts it again
+        bool downContactTrigger1HasBeenReached()
+        {
+            return mirror.Speed != 0;
+        }
+
+        void onContactTrigger1()
+        {
+            mirror.Speed = 0;
+        }
+
+        bool downContactTrigger2HasBeenReached()
+        {
+            return mirror.Speed == 0;
+        }
+
+        void onContactTrigger2()
+        {
+            mirror.Speed = mirrorSpeed;
+        }
+        #endregion
+
+        // the trolley sets off (its updater puts it back at the end of the run)
+        void on_trolley_arrived()
+        {
+            trolleyTrigger.PositionUpdater = trolleyPositionUpdater;
+        }
+
+        // stepping on the terrace platform fires the bullet under it
+        void on_deferred_platform_contact()
+        {
+            trolleyBullet.PositionUpdater = trolleyBulletPositionUpdater;
+        }
+
+        // the magma burns: back to the active checkpoint
+        void on_magma_contact()
+        {
+            CurrentHero.HandleHit(contactActor);
+        }
     }
 }
