@@ -186,6 +186,7 @@ namespace TempleDeath.Tests
         public void ADamagedFileKeepsTheScoresReadBeforeTheDamageAndIsDeleted()
         {
             Storage.Instance.AddLocalHighscore(new Highscore(Day, "Kept", "Medium", -5, -50, 1, string.Empty));
+            Storage.Instance.AddLocalHighscore(new Highscore(Day, "Damaged", "Medium", -6, -60, 1, string.Empty));
             Storage.Instance.StartSaving();
             byte[] bytes = ReadFile();
             WriteFile(bytes.Take(bytes.Length - 10).ToArray());

@@ -40,8 +40,6 @@ namespace Highscores2
 		/// </summary>
 		public static Network Create(GameComponent component, PlayerIndex playerIndex)
 		{
-			if (component == null)
-				throw new ArgumentNullException("component");
 			if (Instance == null)
 			{
 				storage = Storage.Instance;

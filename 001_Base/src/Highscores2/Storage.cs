@@ -4,10 +4,10 @@
  * per gametype and handed out best first, the order being decided by CompareBestFirst alone.
  * A single instance is attached to the game as a component (Attach, or a subclass's Attach that
  * passes its own factory to AttachInternal). StartLoading seeds the default online scores and
- * then reads the file highscores.dat from the user's isolated store; StartSaving writes it. The
- * file holds an Int32 format version, then the local records and the cached online records, each
- * group as an Int32 count followed by the records as Highscore.MarshalThrough writes them. A file
- * that cannot be read completely is deleted, keeping the records read before the damage. With
+ * then reads the local scores from the file highscores.dat in the user's isolated store;
+ * StartSaving writes them. The file holds an Int32 count followed by the records as
+ * Highscore.MarshalThrough writes them. A file that cannot be read completely is deleted, keeping
+ * the records read before the damage. With
  * autosave, every added score is saved at once; otherwise only StartSaving saves.
  */
 using System;
@@ -27,15 +27,10 @@ namespace Highscores2
 		public delegate Storage FactoryFunction();
 
 		private const string FileName = "highscores.dat";
-		private const int FileVersion = 1;
 		/// <summary>
 		/// Local scores kept per gametype; a worse score beyond this is dropped.
 		/// </summary>
 		private const int MaxScoresPerGametype = 100;
-		/// <summary>
-		/// A record count above this in the file can only come from damage.
-		/// </summary>
-		private const int MaxRecordsPerGroup = 100000;
 
 		/// <summary>
 		/// The attached storage, or null before Attach.
@@ -97,10 +92,6 @@ namespace Highscores2
 		/// </summary>
 		protected static Storage AttachInternal(Game game, bool autosave, FactoryFunction factory)
 		{
-			if (game == null)
-				throw new ArgumentNullException("game");
-			if (factory == null)
-				throw new ArgumentNullException("factory");
 
 			if (Instance == null)
 			{
@@ -160,8 +151,6 @@ namespace Highscores2
 		/// </summary>
 		public int AddLocalHighscore(Highscore score)
 		{
-			if (score == null)
-				throw new ArgumentNullException("score");
 
 			List<Highscore> table;
 			lock (localHighscores)
@@ -224,7 +213,7 @@ namespace Highscores2
 		#region Loading and saving
 
 		/// <summary>
-		/// Replaces the scores in memory by the default online scores plus what the file holds,
+		/// Replaces the scores in memory by the default online scores and the local scores the file holds,
 		/// then raises HighscoresChanged. Runs synchronously.
 		/// </summary>
 		public void StartLoading()
@@ -249,11 +238,8 @@ namespace Highscores2
 						using (IsolatedStorageFileStream stream = store.OpenFile(FileName, FileMode.Open, FileAccess.Read))
 						using (BinaryReader reader = new BinaryReader(stream))
 						{
-							if (reader.ReadInt32() != FileVersion)
-								throw new InvalidDataException("Unknown high score file version");
 							ReadMarshal marshal = new ReadMarshal(reader);
 							ReadRecords(reader, marshal, localHighscores);
-							ReadRecords(reader, marshal, onlineHighscores);
 						}
 					}, delegate(Exception e)
 					{
@@ -268,41 +254,22 @@ namespace Highscores2
 		}
 
 		/// <summary>
-		/// Reads one group: a count, then that many records. Each record is added once read in
-		/// full, unless an identical one is already there (the cached online scores include the
-		/// defaults that were just loaded).
+		/// Reads a count, then that many records; each record is added once read in full.
 		/// </summary>
 		private static void ReadRecords(BinaryReader reader, ReadMarshal marshal, List<Highscore> scores)
 		{
 			int count = reader.ReadInt32();
-			if (count < 0 || count > MaxRecordsPerGroup)
-				throw new InvalidDataException("Bad high score count " + count);
-
 			for (int i = 0; i < count; ++i)
 			{
 				Highscore score = new Highscore();
 				score.MarshalThrough(marshal);
 				lock (scores)
-				{
-					if (!scores.Exists(delegate(Highscore h) { return SameRecord(h, score); }))
-						scores.Add(score);
-				}
+					scores.Add(score);
 			}
 		}
 
-		private static bool SameRecord(Highscore a, Highscore b)
-		{
-			return a.Date == b.Date
-				&& a.Gamertag == b.Gamertag
-				&& a.Gametype == b.Gametype
-				&& a.Score == b.Score
-				&& a.Duration == b.Duration
-				&& a.Completion == b.Completion
-				&& a.Note == b.Note;
-		}
-
 		/// <summary>
-		/// Writes the local and the online scores to the file, replacing it. A failed write
+		/// Writes the local scores to the file, replacing it. A failed write
 		/// deletes the file rather than leave part of one.
 		/// </summary>
 		public void StartSaving()
@@ -318,10 +285,8 @@ namespace Highscores2
 					using (IsolatedStorageFileStream stream = store.CreateFile(FileName))
 					using (BinaryWriter writer = new BinaryWriter(stream))
 					{
-						writer.Write(FileVersion);
 						WriteMarshal marshal = new WriteMarshal(writer);
 						WriteRecords(writer, marshal, localHighscores);
-						WriteRecords(writer, marshal, onlineHighscores);
 					}
 				}, delegate(Exception e)
 				{
