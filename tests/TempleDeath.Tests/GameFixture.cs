@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Base;
@@ -50,6 +51,15 @@ namespace TempleDeath.Tests
             input.CurrentKeyboardStates[0] = new KeyboardState(a_keys);
             input.LastKeyboardStates[0] = new KeyboardState();
             a_screen.HandleInput(input);
+        }
+
+        /// <summary>
+        /// The game's protected store switch: false plays through the simulated store, which tests
+        /// alone use to play paid; true puts the real (always trial) store back.
+        /// </summary>
+        public void SetRealMarketPlace(bool a_real)
+        {
+            typeof(GameStateManagementGame).GetMethod("SetRealMarketPlace", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Game, new object[] { a_real });
         }
 
         public GameScreen Top

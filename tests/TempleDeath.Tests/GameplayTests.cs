@@ -255,8 +255,7 @@ namespace TempleDeath.Tests
         [Fact]
         public void ThePrincessEndsTheLevelWithTheRewardOfTheHitCountThenTheLevelMenuGoesBackToTheMainMenu()
         {
-            MethodInfo setRealMarketPlace = typeof(GameStateManagementGame).GetMethod("SetRealMarketPlace", BindingFlags.NonPublic | BindingFlags.Instance);
-            setRealMarketPlace.Invoke(m_game.Game, new object[] { false });
+            m_game.SetRealMarketPlace(false);
             try
             {
                 GameStateManagementGame.ShowMarketplace(PlayerIndex.One);
@@ -282,7 +281,7 @@ namespace TempleDeath.Tests
             }
             finally
             {
-                setRealMarketPlace.Invoke(m_game.Game, new object[] { true });
+                m_game.SetRealMarketPlace(true);
             }
         }
 

@@ -201,8 +201,7 @@ namespace TempleDeath.Tests
         [Fact]
         public void BuyingThroughTheSimulatedStoreCreatesTheNetworkOnceWithNoSessionDuringPlay()
         {
-            MethodInfo setRealMarketPlace = typeof(GameStateManagementGame).GetMethod("SetRealMarketPlace", BindingFlags.NonPublic | BindingFlags.Instance);
-            setRealMarketPlace.Invoke(m_game.Game, new object[] { false });
+            m_game.SetRealMarketPlace(false);
             try
             {
                 GameStateManagementGame.ShowMarketplace(PlayerIndex.One);
@@ -226,7 +225,7 @@ namespace TempleDeath.Tests
             }
             finally
             {
-                setRealMarketPlace.Invoke(m_game.Game, new object[] { true });
+                m_game.SetRealMarketPlace(true);
                 m_game.Game.Components.Remove(Network.Instance);
                 Network.Instance = null;
                 typeof(Network).GetField("storage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

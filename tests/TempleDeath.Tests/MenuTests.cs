@@ -164,17 +164,16 @@ namespace TempleDeath.Tests
         [Fact]
         public void PaidThroughTheSimulatedStoreTheMenuHasNoBuyEntry()
         {
-            MethodInfo setRealMarketPlace = typeof(GameStateManagementGame).GetMethod("SetRealMarketPlace", BindingFlags.NonPublic | BindingFlags.Instance);
             try
             {
-                setRealMarketPlace.Invoke(m_game.Game, new object[] { false });
+                m_game.SetRealMarketPlace(false);
                 Assert.Same(m_menu, Open(m_game, m_menu, 5));
                 Assert.False(GameStateManagementGame.IsTrialMode());
                 Assert.Equal(5, StartTests.Entries(m_menu).Count);
             }
             finally
             {
-                setRealMarketPlace.Invoke(m_game.Game, new object[] { true });
+                m_game.SetRealMarketPlace(true);
                 m_game.Step();
             }
             Assert.Equal(6, StartTests.Entries(m_menu).Count);
