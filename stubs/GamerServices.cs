@@ -5,7 +5,6 @@
  * by the game's own simulated-store path (GameStateManagementGame.SetRealMarketPlace(false)).
  */
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 
 namespace Microsoft.Xna.Framework.GamerServices
@@ -49,14 +48,12 @@ namespace Microsoft.Xna.Framework.GamerServices
 
     public class SignedInGamerCollection
     {
-        private readonly List<SignedInGamer> m_gamers = new List<SignedInGamer>();
-
         /// <summary>
-        /// The gamer signed in on that pad, or null; nobody ever signs in here.
+        /// The gamer signed in on that pad: nobody ever signs in here.
         /// </summary>
         public SignedInGamer this[PlayerIndex a_index]
         {
-            get { return m_gamers.Find(delegate(SignedInGamer g) { return g.PlayerIndex == a_index; }); }
+            get { return null; }
         }
     }
 

@@ -195,7 +195,8 @@ public class GameplayScreen : GameScreen
     }
 
     /// <summary>
-    /// Writes the difficulty, where the hero stands, its hits and the active checkpoint.
+    /// Writes the difficulty, where the hero stands, its hits, the active and current checkpoints,
+    /// its completion and the played time.
     /// </summary>
     public override void Serialize(Stream stream)
     {
@@ -205,6 +206,12 @@ public class GameplayScreen : GameScreen
         writer.Write(m_hero.WorldPosition.Y);
         writer.Write(m_hero.NbHits);
         writer.Write(m_hero.CurrentCheckPointManager.ActiveCheckPoint.Index);
+        writer.Write(m_hero.CurrentCheckPointManager.CurrentCheckPointIndex);
+        writer.Write(m_hero.Completion.GetValue());
+        // Pause then Resume folds the running span into the total, as Time.Get does.
+        Time.Pause();
+        writer.Write(Time.GetTotalPlayedTime());
+        Time.Resume();
         writer.Flush();
     }
 
@@ -221,6 +228,9 @@ public class GameplayScreen : GameScreen
         m_hero.NbHits = reader.ReadInt32();
         CheckPointManager checkPointManager = m_hero.CurrentCheckPointManager;
         checkPointManager.SetAsActive(checkPointManager.CheckPointList[reader.ReadInt32()], m_hero);
+        checkPointManager.SetCurrentCheckpoint(checkPointManager.CheckPointList[reader.ReadInt32()], m_hero);
+        m_hero.Completion = new TempleDeathCompletionEnum((ECompletion)reader.ReadInt32());
+        Time.Set(reader.ReadInt64());
     }
 }
 

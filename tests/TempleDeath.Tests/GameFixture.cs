@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Base;
@@ -70,6 +72,22 @@ namespace TempleDeath.Tests
         public void Dispose()
         {
             Game.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Before any game starts, points the data folder that .NET's isolated storage uses on Linux
+    /// at a new temporary folder: the tests start from an empty store and leave the player's alone.
+    /// </summary>
+    static class TestStore
+    {
+        [ModuleInitializer]
+        internal static void UseAStoreOfTheirOwn()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "TempleDeath.Tests." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
+            AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(folder, true); };
         }
     }
 

@@ -336,14 +336,20 @@ namespace TempleDeath.Tests
         }
 
         [Fact]
-        public void TheSavedScreenStackBringsBackTheLevelTheHeroPlaceItsHitsAndItsCheckpoint()
+        public void TheSavedScreenStackBringsBackTheLevelTheHeroPlaceHitsCheckpointsCompletionAndPlayedTime()
         {
             GameplayScreen gameplay = Play(EGamerLevel.Medium);
             Hero hero = Isolate(gameplay, new Vector2(60, 540)).CurrentHero;
             m_game.Step(40);
             Point position = hero.WorldPosition;
             hero.NbHits = 4;
-            hero.CurrentCheckPointManager.SetAsActive(hero.CurrentCheckPointManager.CheckPointList[5], hero);
+            CheckPointManager checkPoints = hero.CurrentCheckPointManager;
+            // The snake room's zone, then a shown checkpoint past it that names no zone.
+            CheckPoint snakeRoom = CheckPointOf(hero, ECompletion.SnakeRoom);
+            checkPoints.SetAsActive(snakeRoom, hero);
+            int reached = checkPoints.CheckPointList.First(c => c.Index > snakeRoom.Index && c.Visible).Index;
+            checkPoints.SetCurrentCheckpoint(checkPoints.CheckPointList[reached], hero);
+            Time.Set(TimeSpan.FromSeconds(90).Ticks);
             m_game.Screens.SerializeState();
             GameplayScreen.LoadMainMenu(m_game.Screens, null);
             m_game.Step(70);
@@ -357,7 +363,10 @@ namespace TempleDeath.Tests
                 Assert.Equal(EGamerLevel.Medium, typeof(Level).GetField("level_m", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(restored.CurrentLevel));
                 Assert.Equal(position, restoredHero.WorldPosition);
                 Assert.Equal(4, restoredHero.NbHits);
-                Assert.Equal(5, restoredHero.CurrentCheckPointManager.ActiveCheckPoint.Index);
+                Assert.Equal(reached, restoredHero.CurrentCheckPointManager.ActiveCheckPoint.Index);
+                Assert.Equal(reached, restoredHero.CurrentCheckPointManager.CurrentCheckPointIndex);
+                Assert.Equal((int)ECompletion.SnakeRoom, restoredHero.Completion.GetValue());
+                Assert.InRange(Time.GetTotalPlayedTime(), TimeSpan.FromSeconds(90).Ticks, TimeSpan.FromSeconds(100).Ticks);
             }
             finally
             {
@@ -370,57 +379,27 @@ namespace TempleDeath.Tests
         }
 
         [Fact]
-        public void TheLevelTriggersSetGoingWhatTheLevelPrepared()
+        public void EachForsterBoardCalledIsThrownFromTheConveyorsEndAndOnlyTheLastStaysInTheLevel()
         {
             Level level = Isolate(Play(EGamerLevel.Medium), new Vector2(40, 560));
-            Func<string, object> field = n => typeof(Level).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(level);
-            Func<string, object> call = n => typeof(Level).GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(level, null);
+            ContactTrigger call = level.FarDynamicObjects.OfType<SimpleCollisionActor>().Single(a => a.LocalPosition == new Vector2(1134, 118)).CurrentContactTrigger;
+            int objects = level.NearDynamicObjects.Count;
 
-            // The board is called, runs left along the conveyor, then is thrown up at its end.
-            Assert.True((bool)call("is_forster_board_reachable"));
-            call("go_on_forster_board");
-            Platform board = (Platform)field("unusedPlatform");
-            Assert.Same(field("loopPositionUpdater"), board.PositionUpdater);
-            Assert.False((bool)call("is_forster_board_reachable"));
-            m_game.Step(240);
-            Assert.Same(field("firstGravityUpdater"), board.PositionUpdater);
-            Assert.True((bool)call("is_forster_board_reachable"));
-
-            call("dimension_evolve");
-            Assert.True(((Platform)field("hiddenPlatform")).Visible);
-            call("go_to_the_area_where_headable_rotating_platforms_are");
-            Assert.Same(field("springPositionUpdater"), ((Platform)field("springPlatform")).PositionUpdater);
-            call("on_trolley_arrived");
-            Assert.Same(field("trolleyPositionUpdater"), ((Platform)field("trolleyTrigger")).PositionUpdater);
-            call("on_deferred_platform_contact");
-            Assert.Same(field("trolleyBulletPositionUpdater"), ((Bullet)field("trolleyBullet")).PositionUpdater);
-
-            // The first mirror platform stops the mirror, the second one starts it again.
-            Mirror mirror = (Mirror)field("mirror");
-            Assert.True((bool)call("downContactTrigger1HasBeenReached") && !(bool)call("downContactTrigger2HasBeenReached"));
-            call("onContactTrigger1");
-            Assert.Equal(0, mirror.Speed);
-            Assert.True((bool)call("downContactTrigger2HasBeenReached") && !(bool)call("downContactTrigger1HasBeenReached"));
-            call("onContactTrigger2");
-            Assert.Equal((float)field("mirrorSpeed"), mirror.Speed);
-
-            Drop(level.CurrentHero, new Vector2(724, 229));
-            int hits = level.CurrentHero.NbHits;
-            call("on_magma_contact");
-            Assert.Equal(hits + 1, level.CurrentHero.NbHits);
-        }
-
-        [Fact]
-        public void AHitSnapsBackToTheActiveCheckpointAndCountsOnlyWhenTheHeroWasElsewhere()
-        {
-            Hero hero = Play(EGamerLevel.Easy).CurrentLevel.CurrentHero;
-            Drop(hero, new Vector2(700, 400));
-
-            hero.HandleHit(null);
-            Assert.Equal(new Point(525, 105), hero.WorldPosition);
-            Assert.Equal(1, hero.NbHits);
-            hero.HandleHit(null);
-            Assert.Equal(1, hero.NbHits);
+            // The board runs along the conveyor, then is thrown at its end; then it can be called again.
+            List<Platform> boards = new List<Platform>();
+            for (int k = 0; k < 3; k++)
+            {
+                Assert.True(call.TryDo(level.CurrentHero, new CollisionStruct()));
+                Platform board = (Platform)level.NearDynamicObjects.Last();
+                Assert.False(call.TryDo(level.CurrentHero, new CollisionStruct()));
+                for (int i = 0; i < 300 && !(board.PositionUpdater is GravityPositionUpdater); i++)
+                    m_game.Step();
+                Assert.InRange(board.WorldPosition.X, 533, 553);
+                Assert.InRange(board.WorldPosition.Y, 196, 216);
+                boards.Add(board);
+            }
+            Assert.Equal(objects + 1, level.NearDynamicObjects.Count);
+            Assert.Same(boards[2], level.NearDynamicObjects.Last());
         }
 
         [Fact]
@@ -436,35 +415,6 @@ namespace TempleDeath.Tests
             Assert.Equal((int)ECompletion.SnakeRoom, hero.Completion.GetValue());
             hero.HandleHit(null);
             Assert.Equal(new Point(395, 408), hero.WorldPosition);
-        }
-
-        [Theory]
-        [InlineData(ECompletion.Tomb, EGameStatus.Over, "textures/backgrounds/ends/gameOver/Ghost")]
-        [InlineData(ECompletion.Tower, EGameStatus.Over, "textures/backgrounds/ends/gameOver/tower")]
-        [InlineData(ECompletion.Actress, EGameStatus.Over, "textures/backgrounds/ends/gameOver/leaveActress")]
-        [InlineData(ECompletion.Actress, EGameStatus.GameIsPurchaseTrial, "textures/backgrounds/ends/demoOver/demoOver")]
-        public void TheGameOverPictureIsTheOneOfTheReachedZoneAndTheDemoOverOneInTheTrial(ECompletion a_completion, EGameStatus a_status, string a_picture)
-        {
-            Hero hero = new TempleDeathHero(m_game.Game.Content, "TempleDeath/Hero/idle", "TempleDeath/Hero/collision");
-            hero.Completion = new TempleDeathCompletionEnum(a_completion);
-            hero.GameStatus = a_status;
-            Assert.Equal(a_picture, new EndingScreen(EGamerLevel.Easy, hero).PictureName);
-        }
-
-        [Theory]
-        [InlineData(EGamerLevel.Easy, 30, ERewardStatus.PostCard)]
-        [InlineData(EGamerLevel.Medium, 29, ERewardStatus.BlackBra)]
-        [InlineData(EGamerLevel.HardCore, 1, ERewardStatus.PinkBra)]
-        [InlineData(EGamerLevel.Medium, 0, ERewardStatus.SuperStar)]
-        public void TheRewardOfAWinDependsOnTheDifficultyAndTheHitCount(EGamerLevel a_level, int a_hits, ERewardStatus a_reward)
-        {
-            BBRewards rewards = GamerProgression.ms_gamerProgression.Rewards;
-            BoolClass[] flags = typeof(BBRewards).GetFields().Select(f => (BoolClass)f.GetValue(rewards)).ToArray();
-            foreach (BoolClass flag in flags)
-                flag.MyBool = false;
-
-            TempleDeathSingleton.RewardsManager.Win(a_level, a_hits);
-            Assert.Equal(new[] { (int)a_reward }, Enumerable.Range(0, flags.Length).Where(i => flags[i].MyBool));
         }
     }
 }

@@ -15,7 +15,7 @@ using Xunit;
 namespace TempleDeath.Tests
 {
     /// <summary>
-    /// Each test keeps the user's highscores.dat as it was and reloads the scores from it at the end.
+    /// Each test keeps the test store's highscores.dat as it was and reloads the scores from it at the end.
     /// </summary>
     [Collection("Game")]
     public class HighScoreTests : IDisposable
@@ -146,10 +146,12 @@ namespace TempleDeath.Tests
             bool changed = false;
             EventHandler onChanged = delegate { changed = true; };
             Storage.Instance.HighscoresChanged += onChanged;
-            int rank = Storage.Instance.AddLocalHighscore(new Highscore(Day, "Recorded", "HardCore", -42, -95, 1, string.Empty));
+            Highscore recorded = new Highscore(Day, "Recorded", "HardCore", -42, -95, 1, string.Empty);
+            Storage.Instance.AddLocalHighscore(recorded);
             Storage.Instance.HighscoresChanged -= onChanged;
 
             Assert.True(changed);
+            int rank = Storage.Instance.GetLocalHighscores("HardCore").IndexOf(recorded) + 1;
             Assert.Equal(new[] { rank.ToString(), "Recorded", "42", "00:01:35", Day.ToString() }, Table(EGamerLevel.HardCore, EDifficultyMenuScreen.LocalScores)[rank - 1]);
         }
 
@@ -199,17 +201,19 @@ namespace TempleDeath.Tests
         }
 
         [Fact]
-        public void BuyingThroughTheSimulatedStoreCreatesTheNetworkOnceWithNoSessionDuringPlay()
+        public void BuyingFromTheMenuThroughTheSimulatedStoreDropsTheBuyEntryAndCreatesTheNetworkOnceWithNoSessionDuringPlay()
         {
+            MainMenuScreen menu = Assert.IsType<MainMenuScreen>(m_game.Top);
             m_game.SetRealMarketPlace(false);
             try
             {
-                GameStateManagementGame.ShowMarketplace(PlayerIndex.One);
+                Assert.Null(Network.Instance);
+                Assert.Same(menu, MenuTests.Open(m_game, menu, 5));
                 Assert.False(GameStateManagementGame.IsTrialMode());
+                Assert.Equal(5, StartTests.Entries(menu).Count);
 
-                GameStateManagementGame.OnExitingTrialMode(m_game.Game);
                 Network network = Network.Instance;
-                GameStateManagementGame.OnExitingTrialMode(m_game.Game);
+                m_game.Step(10);
                 m_game.Game.RunOneFrame();
 
                 Assert.NotNull(network);
@@ -226,6 +230,9 @@ namespace TempleDeath.Tests
             finally
             {
                 m_game.SetRealMarketPlace(true);
+                m_game.Step();
+                for (int i = 0; i < 5; i++)
+                    GameFixture.Press(menu, Keys.Left);
                 m_game.Game.Components.Remove(Network.Instance);
                 Network.Instance = null;
                 typeof(Network).GetField("storage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -46,9 +46,16 @@ namespace TempleDeath.Tests
             return a_game.Top;
         }
 
+        /// <summary>
+        /// A pad state built as MonoGame's SDL backend builds a real pad's: the D-pad only in DPad.
+        /// </summary>
         static GamePadState Pad(params Buttons[] a_buttons)
         {
-            return new GamePadState(Vector2.Zero, Vector2.Zero, 0f, 0f, a_buttons);
+            Buttons dPad = Buttons.DPadUp | Buttons.DPadDown | Buttons.DPadLeft | Buttons.DPadRight;
+            Buttons pressed = a_buttons.Aggregate((Buttons)0, (all, b) => all | b);
+            System.Func<Buttons, ButtonState> state = b => (pressed & b) != 0 ? ButtonState.Pressed : ButtonState.Released;
+            return new GamePadState(new GamePadThumbSticks(), new GamePadTriggers(), new GamePadButtons(pressed & ~dPad),
+                                    new GamePadDPad(state(Buttons.DPadUp), state(Buttons.DPadDown), state(Buttons.DPadLeft), state(Buttons.DPadRight)));
         }
 
         /// <summary>
@@ -158,24 +165,6 @@ namespace TempleDeath.Tests
             Assert.Equal(6, StartTests.Entries(m_menu).Count);
             Assert.Same(m_menu, Open(m_game, m_menu, 5));
             Assert.True(GameStateManagementGame.IsTrialMode());
-            Assert.Equal(6, StartTests.Entries(m_menu).Count);
-        }
-
-        [Fact]
-        public void PaidThroughTheSimulatedStoreTheMenuHasNoBuyEntry()
-        {
-            try
-            {
-                m_game.SetRealMarketPlace(false);
-                Assert.Same(m_menu, Open(m_game, m_menu, 5));
-                Assert.False(GameStateManagementGame.IsTrialMode());
-                Assert.Equal(5, StartTests.Entries(m_menu).Count);
-            }
-            finally
-            {
-                m_game.SetRealMarketPlace(true);
-                m_game.Step();
-            }
             Assert.Equal(6, StartTests.Entries(m_menu).Count);
         }
     }

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Reflection;
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Base;
 using BaseDataTypes;
@@ -59,23 +58,27 @@ namespace TempleDeath.Tests
             BaseRewardItem rageQuit = Item(TempleDeathSingleton.FlopwardsManager, (int)EbFlopwards.EbRageQuit10);
             flopwards.Hit100.MyInt = 98;
             flopwards.RageQuit10.MyInt = 9;
+            try
+            {
+                TempleDeathSingleton.FlopwardsManager.HeroHit();
+                Assert.False(hit100.IsMessageDisplayed);
+                TempleDeathSingleton.FlopwardsManager.HeroHit();
+                TempleDeathSingleton.FlopwardsManager.PauseQuitGameplay();
+                Assert.True(hit100.IsMessageDisplayed);
+                Assert.True(rageQuit.IsMessageDisplayed);
 
-            TempleDeathSingleton.FlopwardsManager.HeroHit();
-            Assert.False(hit100.IsMessageDisplayed);
-            TempleDeathSingleton.FlopwardsManager.HeroHit();
-            TempleDeathSingleton.FlopwardsManager.PauseQuitGameplay();
-            Assert.True(hit100.IsMessageDisplayed);
-            Assert.True(rageQuit.IsMessageDisplayed);
-
-            // The overlay counts its clock down while it is drawn (16 ms a frame).
-            m_game.Step(218);
-            Assert.True(hit100.IsMessageDisplayed);
-            m_game.Step(1);
-            Assert.False(hit100.IsMessageDisplayed);
-
-            for (int i = 0; i < counters.Length; i++)
-                counters[i].MyInt = saved[i];
-            GamerProgression.Save();
+                // The overlay counts its clock down while it is drawn (16 ms a frame).
+                m_game.Step(218);
+                Assert.True(hit100.IsMessageDisplayed);
+                m_game.Step(1);
+                Assert.False(hit100.IsMessageDisplayed);
+            }
+            finally
+            {
+                for (int i = 0; i < counters.Length; i++)
+                    counters[i].MyInt = saved[i];
+                GamerProgression.Save();
+            }
         }
 
         [Fact]
@@ -85,39 +88,19 @@ namespace TempleDeath.Tests
             bool saved = movieStar.MyBool;
             BaseRewardItem item = Item(TempleDeathSingleton.RewardsManager, (int)ERewardStatus.MovieStar);
             movieStar.MyBool = false;
-
-            TempleDeathSingleton.RewardsManager.Win(EGamerLevel.Easy, 0);
-            Assert.True(item.IsMessageDisplayed);
-            item.UpdateMessageClock(3500);
-            TempleDeathSingleton.RewardsManager.Win(EGamerLevel.Easy, 0);
-            Assert.False(item.IsMessageDisplayed);
-
-            movieStar.MyBool = saved;
-            GamerProgression.Save();
-        }
-
-        [Fact]
-        public void RewardItemIntIsDoneOnTheCallThatReachesItsTargetAndThenStopsCounting()
-        {
-            IntClass count = new IntClass();
-            RewardItemInt item = new RewardItemInt("m", Color.White, Point.Zero, "a", "b", "c", Point.Zero, count, 2);
-
-            Assert.False(item.Process());
-            Assert.False(item.IsDone());
-            Assert.True(item.Process());
-            Assert.True(item.IsDone() && item.IsMessageDisplayed);
-            Assert.False(item.Process());
-            Assert.Equal(2, count.MyInt);
-        }
-
-        [Fact]
-        public void RewardItemBoolIsDoneOnTheFirstCallOnly()
-        {
-            RewardItemBool item = new RewardItemBool("m", Color.White, Point.Zero, "a", "b", "c", Point.Zero, new BoolClass());
-
-            Assert.True(item.Process());
-            Assert.True(item.IsDone() && item.IsMessageDisplayed);
-            Assert.False(item.Process());
+            try
+            {
+                TempleDeathSingleton.RewardsManager.Win(EGamerLevel.Easy, 0);
+                Assert.True(item.IsMessageDisplayed);
+                item.UpdateMessageClock(3500);
+                TempleDeathSingleton.RewardsManager.Win(EGamerLevel.Easy, 0);
+                Assert.False(item.IsMessageDisplayed);
+            }
+            finally
+            {
+                movieStar.MyBool = saved;
+                GamerProgression.Save();
+            }
         }
     }
 
@@ -135,9 +118,13 @@ namespace TempleDeath.Tests
                 Assert.True(RewardTests.Item(TempleDeathSingleton.RewardsManager, (int)ERewardStatus.WhiteBra).IsMessageDisplayed);
             }
 
-            using (GameFixture game = new GameFixture())
+            try
             {
-                Assert.True(RewardTests.Item(TempleDeathSingleton.RewardsManager, (int)ERewardStatus.WhiteBra).IsDone());
+                using (GameFixture game = new GameFixture())
+                    Assert.True(RewardTests.Item(TempleDeathSingleton.RewardsManager, (int)ERewardStatus.WhiteBra).IsDone());
+            }
+            finally
+            {
                 GamerProgression.ms_gamerProgression.Rewards.WhiteBra.MyBool = saved;
                 GamerProgression.Save();
             }

@@ -18,7 +18,7 @@ namespace Base
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
             // Subclasses add their entries in LoadContent; the buy entry comes after them, and goes
-            // once the game is bought.
+            // once the game is bought, when the game leaves the trial mode.
             if (GameStateManagementGame.IsTrialMode() && m_buyEntry == null)
             {
                 m_buyEntry = new MenuEntryIconWithText(
@@ -36,6 +36,7 @@ namespace Base
             {
                 MenuEntries.Remove(m_buyEntry);
                 m_buyEntry = null;
+                GameStateManagementGame.OnExitingTrialMode(ScreenManager.Game);
             }
 
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);

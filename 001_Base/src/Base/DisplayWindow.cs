@@ -54,23 +54,5 @@ namespace Base
 
             return m_windowRectangle.Intersects(iReach);
         }
-
-        /// <summary>
-        /// Part of the scene that is shown, in scene coordinates.
-        /// </summary>
-        public Rectangle WindowRectangle
-        {
-            get { return m_windowRectangle; }
-            set { m_windowRectangle = value; }
-        }
-
-        /// <summary>
-        /// Where the window is shown, in screen pixels (e.g. the viewport bounds).
-        /// </summary>
-        public Rectangle ScreenRectangle
-        {
-            get { return m_screenRectangle; }
-            set { m_screenRectangle = value; }
-        }
     }
 }

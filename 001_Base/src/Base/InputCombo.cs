@@ -1,8 +1,9 @@
 /*
  * Detects a gamepad sequence for one player by comparing each new pad state with the next expected
  * state in the array. Call HandleInput once per frame after InputState.Update. It returns true on
- * the frame the last state matches and then starts over. The comparison covers buttons, D-pad,
- * thumbsticks and triggers exactly, so every expected entry must equal the whole pad state,
+ * the frame the last state matches and then starts over. The comparison covers the pressed buttons
+ * and D-pad directions, whether a state holds the D-pad in its Buttons or only in its DPad, and
+ * the thumbsticks and triggers exactly, so every expected entry must equal the whole pad state,
  * including the stick positions.
  */
 using Microsoft.Xna.Framework;
@@ -48,27 +49,15 @@ namespace Base
             GamePadState currentInput = a_input.CurrentGamePadStates[a_playerIndex];
 
             // Check for any input
-            if (currentInput.Buttons == m_lastInput.Buttons &&
-                currentInput.DPad == m_lastInput.DPad && 
-                currentInput.ThumbSticks == m_lastInput.ThumbSticks &&
-                currentInput.Triggers == m_lastInput.Triggers
-                )
+            if (SameInput(currentInput, m_lastInput))
 		        return false; // no input
 
             // ignore repeated input
-            if (m_inputLeft >= 1 && currentInput.Buttons == m_comboArray[m_inputLeft - 1].Buttons &&
-                currentInput.DPad == m_comboArray[m_inputLeft - 1].DPad &&
-                currentInput.ThumbSticks == m_comboArray[m_inputLeft - 1].ThumbSticks &&
-                currentInput.Triggers == m_comboArray[m_inputLeft - 1].Triggers
-                )
+            if (m_inputLeft >= 1 && SameInput(currentInput, m_comboArray[m_inputLeft - 1]))
                 return false;
                 
             // Check for next input in sequence
-            if (currentInput.Buttons == m_comboArray[m_inputLeft].Buttons &&
-                currentInput.DPad == m_comboArray[m_inputLeft].DPad &&
-                currentInput.ThumbSticks == m_comboArray[m_inputLeft].ThumbSticks &&
-                currentInput.Triggers == m_comboArray[m_inputLeft].Triggers
-                )
+            if (SameInput(currentInput, m_comboArray[m_inputLeft]))
 	        {		        
 		        // Example: for a three-state combo, the third match brings the index to 3, which
 		        // equals Length. The index is then reset and the method returns true.
@@ -85,6 +74,19 @@ namespace Base
 
 
             return false;
+        }
+
+        /// <summary>
+        /// Same pressed buttons and D-pad directions (a pad's D-pad may be only in its DPad), sticks and triggers.
+        /// </summary>
+        private static bool SameInput(GamePadState a_input, GamePadState a_expected)
+        {
+            foreach (Buttons button in Enum.GetValues(typeof(Buttons)))
+            {
+                if (a_input.IsButtonDown(button) != a_expected.IsButtonDown(button))
+                    return false;
+            }
+            return a_input.ThumbSticks == a_expected.ThumbSticks && a_input.Triggers == a_expected.Triggers;
         }
     }
 }

@@ -27,10 +27,6 @@ namespace Highscores2
 		public delegate Storage FactoryFunction();
 
 		private const string FileName = "highscores.dat";
-		/// <summary>
-		/// Local scores kept per gametype; a worse score beyond this is dropped.
-		/// </summary>
-		private const int MaxScoresPerGametype = 100;
 
 		/// <summary>
 		/// The attached storage, or null before Attach.
@@ -146,27 +142,16 @@ namespace Highscores2
 
 		/// <summary>
 		/// Records a score earned on this machine, under its Gametype, and raises
-		/// HighscoresChanged (saving first with autosave). Returns the score's 1-based rank among
-		/// the local scores of its gametype, or 0 when it is too low to be kept.
+		/// HighscoresChanged (saving first with autosave).
 		/// </summary>
-		public int AddLocalHighscore(Highscore score)
+		public void AddLocalHighscore(Highscore score)
 		{
-
-			List<Highscore> table;
 			lock (localHighscores)
-			{
 				localHighscores.Add(score);
-				table = SelectBestFirst(localHighscores, score.Gametype);
-				for (int i = MaxScoresPerGametype; i < table.Count; ++i)
-					localHighscores.Remove(table[i]);
-			}
 
 			if (autosave)
 				StartSaving();
 			OnHighscoresChanged();
-
-			int rank = table.IndexOf(score) + 1;
-			return rank > MaxScoresPerGametype ? 0 : rank;
 		}
 
 		/// <summary>

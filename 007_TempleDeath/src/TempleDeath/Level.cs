@@ -591,13 +591,13 @@ namespace TempleDeath
 			isInitiallyActive = false;
 
             // went up
-			firstGravityUpdater = new GravityPositionUpdater(new Vector2(543, 206), new Vector2(-0.65f, -0.7f), 9, 
+			firstGravityUpdater = new GravityPositionUpdater(boardThrowStart, firstThrowSpeed, 9, 
 				Gravity/5, 1, 5, 15);
 
 			firstBulletChaser = null; 
 
 			// went down
-			secondGravityUpdater = new GravityPositionUpdater(new Vector2(543,206), new Vector2(-0.2f, -0.9f), 9, 
+			secondGravityUpdater = new GravityPositionUpdater(boardThrowStart, secondThrowSpeed, 9, 
 			                                              Gravity/5, 1, 5, 15);
 
 			secondBulletChaser = null;

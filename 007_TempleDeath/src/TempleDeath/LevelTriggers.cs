@@ -1,3 +1,4 @@
+using Microsoft.Xna.Framework;
 using PlatformBase;
 
 namespace TempleDeath
@@ -9,6 +10,11 @@ namespace TempleDeath
     public partial class Level
     {
         #region forster board
+        // each throw starts from the conveyor's end with the first speed of its curve
+        static readonly Vector2 boardThrowStart = new Vector2(543, 206);
+        static readonly Vector2 firstThrowSpeed = new Vector2(-0.65f, -0.7f);
+        static readonly Vector2 secondThrowSpeed = new Vector2(-0.2f, -0.9f);
+
         // the board runs once it has been called, and is thrown off at the end of its run
         bool is_forster_in_down_left_position()
         {
@@ -19,10 +25,10 @@ namespace TempleDeath
         void go_forster_to_the_up()
         {
             isInitiallyActive = false;
-            if (levelFlag_m)
-                unusedPlatform.PositionUpdater = secondGravityUpdater;
-            else
-                unusedPlatform.PositionUpdater = firstGravityUpdater;
+            GravityPositionUpdater curve = levelFlag_m ? secondGravityUpdater : firstGravityUpdater;
+            curve.Position = boardThrowStart;
+            curve.Speed = levelFlag_m ? secondThrowSpeed : firstThrowSpeed;
+            unusedPlatform.PositionUpdater = curve;
             levelFlag_m = true;
         }
 
@@ -32,10 +38,15 @@ namespace TempleDeath
             return isInitiallyActive == false;
         }
 
-        // a forster board comes along the conveyor to carry the hero left
+        // a forster board comes along the conveyor to carry the hero left; the one thrown before goes
         void go_on_forster_board()
         {
             isInitiallyActive = true;
+            if (unusedPlatform != null)
+            {
+                unusedPlatform.RemoveFromCluster();
+                NearDynamicObjects.Remove(unusedPlatform);
+            }
             unusedPlatform = new Platform(screenManager_m.Content, StringResources.DecodeString(-481200490), StringResources.DecodeString(-481201817), globalClusterSet_m, CurrentHero);
             unusedPlatform.PositionUpdater = loopPositionUpdater;
             NearDynamicObjects.Add(unusedPlatform);
