@@ -76,12 +76,14 @@ namespace Base
             return false;
         }
 
+        private static readonly Buttons[] ms_allButtons = (Buttons[])Enum.GetValues(typeof(Buttons));
+
         /// <summary>
         /// Same pressed buttons and D-pad directions (a pad's D-pad may be only in its DPad), sticks and triggers.
         /// </summary>
         private static bool SameInput(GamePadState a_input, GamePadState a_expected)
         {
-            foreach (Buttons button in Enum.GetValues(typeof(Buttons)))
+            foreach (Buttons button in ms_allButtons)
             {
                 if (a_input.IsButtonDown(button) != a_expected.IsButtonDown(button))
                     return false;
