@@ -25,8 +25,8 @@ internal sealed partial class ScrollingBackdrop
     {
         m_texture1 = a_texture1;
         m_texture2 = a_texture2;
-        m_rect1 = new Rectangle(0, a_y, m_texture2.Width, m_texture2.Height);
-        m_rect2 = new Rectangle(m_texture2.Width, a_y, m_texture1.Width, m_texture1.Height);
+        m_rect1 = new Rectangle(0, a_y, m_texture1.Width, m_texture1.Height);
+        m_rect2 = new Rectangle(m_texture1.Width, a_y, m_texture2.Width, m_texture2.Height);
         m_speed = a_speed;
         m_scroll1 = 0f;
         m_scroll2 = m_texture1.Width;

@@ -76,7 +76,7 @@ public override bool Update( GameTime gameTime )
 		
 		Vector2 diff = this.CurrentLimit - newPosition;
 		
-		if( Math.Abs( diff.X ) < 1f && Math.Abs(diff.Y) < 1f )
+		if( ( Math.Abs( diff.X ) < 1f && Math.Abs(diff.Y) < 1f ) || Vector2.Dot( diff, this.CurrentDir ) < 0f )
 		{
 			if( this.CurrentCheckPointIndex == m_firstCheckPointIndex + m_nbSlowCheckpoints )
 			{
@@ -87,7 +87,7 @@ public override bool Update( GameTime gameTime )
 				CurrentCheckPointIndex = CurrentCheckPointIndex + 1;
 			}
 			else{
-				CurrentCheckPointIndex = CurrentCheckPointIndex - 1;
+				CurrentCheckPointIndex = m_checkPointManager.CheckPointList.Count - 1;
 			}
 			this.OnCheckPointReached();
 		}		

@@ -20,7 +20,7 @@ namespace PlatformBase
 		}
 		public CircularPositionUpdater( Vector2 a_initialPosition, double a_speedAngle, float a_distanceToParentPivot, ECircularPlatformType a_circularPlatformType)
 		{
-			m_position = Vector2.Zero;
+			m_position = a_initialPosition;
 			m_speedAngle = a_speedAngle;
 			m_distanceToParentPivot = a_distanceToParentPivot;
 			m_circularPlatformType = a_circularPlatformType;

@@ -29,6 +29,8 @@ namespace PlatformBase
 				    x <= a_rectangle.X + a_rectangle.Width;
 				    ++x)
 		    {
+                if (x < 0 || x >= Width)
+                    continue;
                 for (int y = a_rectangle.Y;
 						y <= a_rectangle.Y + a_rectangle.Height;
 						++y)

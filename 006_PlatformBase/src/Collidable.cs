@@ -123,7 +123,7 @@ namespace PlatformBase
                         int y = a_position.Y + yImpact;
     
                         int pos = y * collisionWidth + x;
-                        if (pos >= 0 && pos < CollisionColorArray.Length)
+                        if (x >= 0 && x < collisionWidth && pos >= 0 && pos < CollisionColorArray.Length)
                         {
                             CollisionColorArray[pos] = Color.Black;
                         }

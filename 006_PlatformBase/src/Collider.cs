@@ -233,44 +233,47 @@ namespace PlatformBase
         }
         public void InitCollisionRows()
         {
-            int effectiveWidth = CollisionTex.Width - 2 * ms_neutralZoneOffset;
-            int effectiveHeight = CollisionTex.Height - 2 * ms_neutralZoneOffset;
+            // Without a collision texture, the collision array was made from the picture.
+            Texture2D collisionTex = CollisionTex != null ? CollisionTex : PictureTex;
+            int effectiveWidth = collisionTex.Width - 2 * ms_neutralZoneOffset;
+            int effectiveHeight = collisionTex.Height - 2 * ms_neutralZoneOffset;
             RowUp = new Point[effectiveWidth];
-            for (int i = ms_neutralZoneOffset; i <= CollisionTex.Width - 1 - ms_neutralZoneOffset; ++i)
+            for (int i = ms_neutralZoneOffset; i <= collisionTex.Width - 1 - ms_neutralZoneOffset; ++i)
             {
                 RowUp[i - ms_neutralZoneOffset].X = i;
                 RowUp[i - ms_neutralZoneOffset].Y = -1;
             }
             RowDown = new Point[effectiveWidth];
-            for (int i = ms_neutralZoneOffset; i <= CollisionTex.Width - 1 - ms_neutralZoneOffset; ++i)
+            for (int i = ms_neutralZoneOffset; i <= collisionTex.Width - 1 - ms_neutralZoneOffset; ++i)
             {
                 RowDown[i - ms_neutralZoneOffset].X = i;
-                RowDown[i - ms_neutralZoneOffset].Y = CollisionTex.Height;
+                RowDown[i - ms_neutralZoneOffset].Y = collisionTex.Height;
             }
             RowLeft = new Point[effectiveHeight];
-            for (int i = ms_neutralZoneOffset; i <= CollisionTex.Height - 1 - ms_neutralZoneOffset; ++i)
+            for (int i = ms_neutralZoneOffset; i <= collisionTex.Height - 1 - ms_neutralZoneOffset; ++i)
             {
                 RowLeft[i - ms_neutralZoneOffset].X = -1;
                 RowLeft[i - ms_neutralZoneOffset].Y = i;
             }
             RowRight = new Point[effectiveHeight];
-            for (int i = ms_neutralZoneOffset; i <= CollisionTex.Height - 1 - ms_neutralZoneOffset; ++i)
+            for (int i = ms_neutralZoneOffset; i <= collisionTex.Height - 1 - ms_neutralZoneOffset; ++i)
             {
-                RowRight[i - ms_neutralZoneOffset].X = CollisionTex.Width;
+                RowRight[i - ms_neutralZoneOffset].X = collisionTex.Width;
                 RowRight[i - ms_neutralZoneOffset].Y = i;
             }
         }
         public void InitOutline()
         {
             OutlinePixelList = new List<Point>();
+            Texture2D collisionTex = CollisionTex != null ? CollisionTex : PictureTex;
             Color[] array = CollisionColorArray;
-            for (int x = 0; x < CollisionTex.Width; ++x)
+            for (int x = 0; x < collisionTex.Width; ++x)
             {
                 int yMin = -1;
                 int yMax = -1;
-                for (int y = 0; y < CollisionTex.Height; ++y)
+                for (int y = 0; y < collisionTex.Height; ++y)
                 {
-                    Color color = array[(y * CollisionTex.Width) + x];
+                    Color color = array[(y * collisionTex.Width) + x];
                     if (color != Collidable.HitCollisionColor)
                     {
                         continue;

@@ -71,7 +71,6 @@ namespace PlatformBase
 
                 if ( m_initialLoop )
                 {                    
-                    m_initialLoop = false;
                     chaserInfo.TimeMs = totalGameTimeMs;
                 }
 
@@ -102,6 +101,7 @@ namespace PlatformBase
                 myMovable.Update(gameTime);
             }
 
+            m_initialLoop = false;
             return true;
         }
 

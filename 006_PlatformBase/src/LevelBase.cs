@@ -267,6 +267,11 @@ namespace PlatformBase
                     d.Draw(spriteBatch, a_displayWindow);
                 }
             }
+
+            if ( !heroDrawn )
+            {
+                m_currentHero.Draw(spriteBatch, a_displayWindow);
+            }
         }
 
         public override bool Update(GameTime gameTime)

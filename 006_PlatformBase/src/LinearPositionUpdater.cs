@@ -68,7 +68,8 @@ namespace PlatformBase
 
             m_lockedMovementDir = m_limit2 - m_limit1;
             float sqrDist = m_lockedMovementDir.X * m_lockedMovementDir.X + m_lockedMovementDir.Y * m_lockedMovementDir.Y;
-            m_lockedMovementDir = m_lockedMovementDir / (float)System.Math.Sqrt(sqrDist);
+            if ( sqrDist > 0 )
+                m_lockedMovementDir = m_lockedMovementDir / (float)System.Math.Sqrt(sqrDist);
         }
 
         public virtual void OnReachEnd()

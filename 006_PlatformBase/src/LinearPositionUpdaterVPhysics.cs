@@ -71,7 +71,7 @@ namespace PlatformBase
             if ( computedY < m_roofY )
             {
                 computedY = m_roofY;
-                m_y = m_roofY - basePosition.Y - (Single)m_yPending;
+                m_y = m_roofY - basePosition.Y;
                 m_s = 0;
                 m_yPending = 0;
 
@@ -131,7 +131,7 @@ namespace PlatformBase
             Single localGravity = m_gravity;
             if ( m_startImpulseRatioTimeMs > 0 )
             {
-                m_startImpulseRatioTimeMs -= a_timeS;
+                m_startImpulseRatioTimeMs -= a_timeS * 1000.0;
                 localGravity = 0;
             }
 

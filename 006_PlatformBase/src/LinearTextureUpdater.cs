@@ -52,7 +52,7 @@ namespace PlatformBase
             int elapsedTimeMs = gameTime.ElapsedGameTime.Milliseconds;
             Clock += elapsedTimeMs;
 
-            if ( Clock >= m_loopLengthMs )
+            while ( Clock >= m_loopLengthMs )
             {
                 Clock -= m_loopLengthMs;
                 OnLoop();

@@ -183,6 +183,8 @@ namespace PlatformBase
                 }
             }
 
+            if (solid)
+                collisionColor = Collidable.NormalCollisionColor;
             return solid;
         }
         #endregion

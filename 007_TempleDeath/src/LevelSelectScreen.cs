@@ -49,14 +49,8 @@ sealed class LevelMenuScreen : MenuScreen
     /// </summary>
     void onStartLevel(object sender, PlayerIndexEventArgs e)
     {
-        IMenuEntriesLayouter layouter;
-        if (GameStateManagementGame.IsTrialMode() == true)
-            layouter = new GridMenuLayouter(6, 150, 150, TempleDeathLayoutPositions.With6IconsPos);
-        else
-            layouter = new GridMenuLayouter(6, 150, 150, TempleDeathLayoutPositions.With5IconsPos);
-
-        LoadingScreen.Load(ScreenManager, false, null, string.Empty, StringResources.DecodeString(-481213283),
-                           new GameScreen[] { new TempleDeathBackgroundScreen(), new MainMenuScreen(layouter) });
+        LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, string.Empty, StringResources.DecodeString(-481213283),
+                           new GameplayScreen(m_boardChosen));
     }
 
     protected override void OnCancel(PlayerIndex playerIndex)

@@ -160,6 +160,10 @@ namespace TempleDeath.Tests
             Assert.Equal(525, hero.WorldPosition.X);
             Assert.Same(hero.CurrentCheckPointManager.CheckPointList[0], hero.CurrentCheckPointManager.ActiveCheckPoint);
             Assert.Single(m_game.Screens.GetScreens());
+            Assert.Equal(gameplay.CurrentLevel.NearDynamicObjects.Count, gameplay.CurrentLevel.NearDynamicObjects.Distinct().Count());
+
+            // A 900 ms hitch is longer than several animations' whole loop.
+            gameplay.CurrentLevel.Update(new GameTime(TimeSpan.FromSeconds(10), TimeSpan.FromMilliseconds(900)));
         }
 
         [Fact]
@@ -253,7 +257,7 @@ namespace TempleDeath.Tests
         }
 
         [Fact]
-        public void ThePrincessEndsTheLevelWithTheRewardOfTheHitCountThenTheLevelMenuGoesBackToTheMainMenu()
+        public void ThePrincessEndsTheLevelWithTheRewardOfTheHitCountThenTheLevelMenuStartsTheBoardAgain()
         {
             m_game.SetRealMarketPlace(false);
             try
@@ -277,7 +281,8 @@ namespace TempleDeath.Tests
 
                 GameFixture.Press(m_game.Top, Keys.Enter);
                 m_game.Step(70);
-                Assert.Equal(new[] { typeof(TempleDeathBackgroundScreen), typeof(MainMenuScreen) }, m_game.Screens.GetScreens().Select(s => s.GetType()));
+                GameplayScreen again = Assert.IsType<GameplayScreen>(m_game.Screens.GetScreens().Single());
+                Assert.Equal(EGamerLevel.HardCore, typeof(Level).GetField("level_m", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(again.CurrentLevel));
             }
             finally
             {
@@ -300,6 +305,10 @@ namespace TempleDeath.Tests
             m_game.Step(30);
             Assert.Equal(position, hero.WorldPosition);
             Assert.Equal(time, Time.GetTotalPlayedTime());
+            Time.Get(out int hours, out int minutes, out int seconds);
+            System.Threading.Thread.Sleep(50);
+            Time.Pause();
+            Assert.Equal(time, Time.GetTotalPlayedTime());
 
             GameFixture.Press(pause, Keys.Enter);
             m_game.Step(30);
@@ -314,6 +323,21 @@ namespace TempleDeath.Tests
             Assert.Equal(rageQuits + 1, GamerProgression.ms_gamerProgression.Flopwards.RageQuit10.MyInt);
             m_game.Step(70);
             Assert.Equal(new[] { typeof(TempleDeathBackgroundScreen), typeof(MainMenuScreen) }, m_game.Screens.GetScreens().Select(s => s.GetType()));
+        }
+
+        [Fact]
+        public void TheGhostFollowsTheCheckpointsUpToTheLastOneWhenTheHeroIsThere()
+        {
+            Hero hero = Play(EGamerLevel.Medium).CurrentLevel.CurrentHero;
+            CheckPointManager checkPoints = hero.CurrentCheckPointManager;
+            int last = checkPoints.CheckPointList.Count - 1;
+            checkPoints.CurrentCheckPointIndex = last;
+            // 600 pixels a second moves the ghost about ten pixels a frame.
+            CheckPointsPathPositionUpdater ghost = new CheckPointsPathPositionUpdater(checkPoints, last - 2, 600, 0, Vector2.Zero, hero);
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+            for (int i = 0; i < 3000 && ghost.CurrentCheckPointIndex != last; i++)
+                ghost.Update(frame);
+            Assert.Equal(last, ghost.CurrentCheckPointIndex);
         }
 
         [Fact]
@@ -333,6 +357,9 @@ namespace TempleDeath.Tests
             EndingDemoScreen ending = Assert.IsType<EndingDemoScreen>(m_game.Top);
             Assert.Equal(EndingScreen.m_DemoOverPicture, ending.PictureName);
             Assert.Contains(m_game.Screens.GetScreens(), s => s is MainMenuScreen);
+            new TimerClock(0);
+            m_game.Step();
+            Assert.Same(ending, m_game.Top);
         }
 
         [Fact]

@@ -110,6 +110,12 @@ namespace TempleDeath.Tests
             Assert.Empty(StartTests.Entries(debug));
             try
             {
+                InputCombo twice = new InputCombo(new[] { Pad(Buttons.X), Pad(Buttons.X) });
+                InputState press = new InputState(), release = new InputState();
+                press.CurrentGamePadStates[0] = release.LastGamePadStates[0] = Pad(Buttons.X);
+                Assert.False(twice.HandleInput(press, 0) || twice.HandleInput(release, 0));
+                Assert.True(twice.HandleInput(press, 0));
+
                 EnterCombo(debug);
                 Assert.True(ScreenManager.ms_drawNetworkDebugInfos);
                 Assert.True(ExceptionHandler.StoreExceptionInfos);

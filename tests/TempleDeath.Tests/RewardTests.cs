@@ -40,6 +40,8 @@ namespace TempleDeath.Tests
             GameFixture.Press(m_game.Top, Keys.Escape);
             m_game.Step(40);
             Assert.Same(flop, m_game.Top);
+            // The board shows a won reward's done picture.
+            Assert.Equal("TempleDeath/Rewards/photo_unlocked", Item(TempleDeathSingleton.RewardsManager, (int)ERewardStatus.Photo).Title);
             GameFixture.Press(flop, Keys.Escape);
             m_game.Step(40);
             Assert.Same(menu, m_game.Top);

@@ -33,7 +33,7 @@ namespace Base
             if (clock == 0)
                 t = 0.0f;
             else
-                t = (float)clock / (float)TotalTime;
+                t = MathHelper.Clamp((float)clock / (float)TotalTime, 0.0f, 1.0f);
 
 
             if (InterpolationType == Interpolation.Cubic)

@@ -73,6 +73,8 @@ namespace Base
             spriteBatch.Begin();
 
             spriteBatch.Draw(backgroundTexture, m_background, m_backgroundColor);
+            spriteBatch.ScaledDraw(m_backGround1.getSource1, m_backGround1.Position1, m_backgroundColor);
+            spriteBatch.ScaledDraw(m_backGround1.getSource2, m_backGround1.Position2, m_backgroundColor);
             spriteBatch.ScaledDraw(m_backGround2.getSource1, m_backGround2.Position1, m_backgroundColor);
             spriteBatch.ScaledDraw(m_backGround2.getSource2, m_backGround2.Position2, m_backgroundColor);
 

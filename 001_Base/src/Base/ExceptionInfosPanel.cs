@@ -182,17 +182,20 @@ namespace Base
         {
             PanelControl iHeaderControl = new PanelControl();
 
-            // Header labels sit at y 50, at x 55, 305, 605 and 1155.
-            float iPositionX = 55f;
+            // Header labels sit at y 50, 10 pixels right of their columns: at x 20, 55, 305, 605 and 1155.
+            float iPositionX = 20f;
             int iLineHeight = 50;
 
             iHeaderControl.AddChild( new TextControl( "Id:", m_normalFont, Color.YellowGreen, new Vector2( iPositionX, iLineHeight ), m_fontScale ) );
-            iPositionX += m_messageLength;
+            iPositionX += m_idLength;
 
             iHeaderControl.AddChild( new TextControl( "Short message:", m_normalFont, Color.White, new Vector2( iPositionX, iLineHeight ), m_fontScale ) );
-            iPositionX += m_internalMessageLength;
+            iPositionX += m_messageLength;
 
             iHeaderControl.AddChild( new TextControl( "Message:", m_normalFont, Color.YellowGreen, new Vector2( iPositionX, iLineHeight ), m_fontScale ) );
+            iPositionX += m_internalMessageLength;
+
+            iHeaderControl.AddChild( new TextControl( "Stack trace:", m_normalFont, Color.White, new Vector2( iPositionX, iLineHeight ), m_fontScale ) );
             iPositionX += m_stackTraceMessageLength;
 
             iHeaderControl.AddChild( new TextControl( "Date:", m_normalFont, Color.White, new Vector2( iPositionX, iLineHeight ), m_fontScale ) );

@@ -21,8 +21,9 @@ namespace Base
 
         public HSLtoRGB(float inH, float inS, float inB)
         {
-            // The C# remainder keeps the sign of its input, so 370 becomes 10 and -30 stays -30.
-            m_inH = inH % 360;
+            // The C# remainder keeps the sign of its input, so 360 is added back: 370 becomes 10 and
+            // -30 becomes 330.
+            m_inH = (inH % 360 + 360) % 360;
             m_inS = inS;
             m_inB = inB;
             calcRGBfromHSB();
@@ -37,7 +38,7 @@ namespace Base
 
             set
             {
-                m_inH = value % 360;
+                m_inH = (value % 360 + 360) % 360;
                 calcRGBfromHSB();
             }
         }

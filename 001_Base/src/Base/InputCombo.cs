@@ -52,8 +52,8 @@ namespace Base
             if (SameInput(currentInput, m_lastInput))
 		        return false; // no input
 
-            // ignore repeated input
-            if (m_inputLeft >= 1 && SameInput(currentInput, m_comboArray[m_inputLeft - 1]))
+            // ignore input held since the last frame
+            if (m_inputLeft >= 1 && SameInput(currentInput, a_input.LastGamePadStates[a_playerIndex]))
                 return false;
                 
             // Check for next input in sequence

@@ -24,7 +24,7 @@ namespace Base
         public override Rectangle GetMenuEntryHitBounds(ScreenManager screenManager)
         {
             float ratio = Helper.GetResolutionRatio(screenManager.GraphicsDevice.Viewport);
-            return new Rectangle((int)((Position.X) * ratio), (int)((Position.Y - m_entryPadding) * ratio), (int)((screenManager.GraphicsDevice.Viewport.Width * 0.5f)), (int)(((GetHeight(screenManager) * ratio) + m_entryPadding * 2) * ratio));
+            return new Rectangle((int)((Position.X) * ratio), (int)((Position.Y - m_entryPadding) * ratio), (int)((screenManager.GraphicsDevice.Viewport.Width * 0.5f)), (int)((GetHeight(screenManager) + m_entryPadding * 2) * ratio));
         }
         public override void Draw(MenuScreen screen, bool isSelected, GameTime gameTime)
         {
@@ -49,11 +49,11 @@ namespace Base
 
         public override int GetHeight(ScreenManager a_screenManager)
         {
-            return a_screenManager.Font.LineSpacing;
+            return (int)(m_entryFont.LineSpacing * 1.5f);
         }
         public override int GetWidth(ScreenManager a_screenManager)
         {
-            return (int)a_screenManager.Font.MeasureString(Text).X;
+            return (int)(m_entryFont.MeasureString(Text).X * 1.5f);
         }
     }
 }

@@ -57,8 +57,7 @@ namespace Base
 
             position.X = (int)((float)position.X * x);
             position.Y = (int)((float)position.Y * y);
-            origin.X = (int)((float)origin.X * x);
-            origin.Y = (int)((float)origin.Y * y);
+            // The origin is in the text's own space, where the scale below applies to it too.
 
             base.DrawString(spriteFont, text, position, color, rotation, origin, new Vector2(scale * x, scale * y), effects, layerDepth);
         }

@@ -46,10 +46,12 @@ namespace Base
         public static void Get(out int a_nbHours, out int a_nbMinutes, out int a_nbSeconds)
         {
             //Update f_totalPlayedTime
+            bool iRunning = f_ticksSinceStart != -1;
             Pause();
-            // Pause then Resume folds the running span into the total first. Example: 3725 seconds
-            // gives 1 h, 2 min, 5 s.
-            Resume();
+            // Pause then Resume folds the running span into the total first; a paused clock stays
+            // paused. Example: 3725 seconds gives 1 h, 2 min, 5 s.
+            if (iRunning)
+                Resume();
 
             int totalNbSecond = (int)(f_totalPlayedTime / (10000 * 1000));
             a_nbHours = totalNbSecond / 3600;

@@ -1,7 +1,6 @@
 /*
- * Counts elapsed milliseconds toward a total and reports when the total is reached. Both values
- * live in static fields, so every TimerClock instance shares one clock, and constructing any
- * instance resets that shared clock to zero with the new total.
+ * Counts elapsed milliseconds toward a total and reports when the total is reached. Each
+ * TimerClock instance has its own clock and total, and constructing one starts its clock at zero.
  */
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -14,8 +13,8 @@ namespace Base
     public class TimerClock
     {
         //--------------------------------------------------------------------
-        private static int f_totalTime; //f_clock consider time in ms
-        private static int f_clock; //f_clock consider time in ms
+        private int f_totalTime; //f_clock consider time in ms
+        private int f_clock; //f_clock consider time in ms
         //--------------------------------------------------------------------
         #region Constructor
         public TimerClock(int a_totalTime_inMS)
@@ -26,12 +25,12 @@ namespace Base
         #endregion
         //--------------------------------------------------------------------
         #region Properties
-        public static int TotalTime
+        public int TotalTime
         {
             get { return f_totalTime; }
             set { f_totalTime = value; }
         }
-        public static int CurrentTime
+        public int CurrentTime
         {
             get { return f_clock; }
             set { f_clock = value; }

@@ -50,6 +50,7 @@ namespace Controls
             this.font = font;
             this.Position = position;
             this.Color = color;
+            this.FontScale = 1.0f;
         }
         /// <summary>
         /// Constructs a new TextControl with the given text, positioned on the screen

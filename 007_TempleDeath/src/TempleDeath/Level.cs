@@ -374,14 +374,14 @@ namespace TempleDeath
 
 			NearestDynamicObjects.Add(bullet1_down_m);
 
-			new LinearTextureUpdater(content, nemesisBulletTextureStringArray, 150, 2);
+			LinearTextureUpdater nemesisBullet2TextureUpdater = new LinearTextureUpdater(content, nemesisBulletTextureStringArray, 150, 2);
 			Bullet bullet2_left_m = new Bullet(content, 
 				StringResources.DecodeString(-481201088), StringResources.DecodeString(-481200318), globalClusterSet_m, this.CurrentHero);
 			bullet2_left_m.Parent = godMonster_up_m;
 			LinearPositionUpdater bulletPositionUpdater2_left_m = new LinearPositionUpdater(
 				new Vector2(-1, 64), 20,
 				new Vector2(-1, 64), new Vector2(-1, 40), true);   // restart
-			bullet2_left_m.TextureUpdater = nemesisBulletTextureUpdater;
+			bullet2_left_m.TextureUpdater = nemesisBullet2TextureUpdater;
 			bullet2_left_m.PositionUpdater = bulletPositionUpdater2_left_m;
 
 			NearestDynamicObjects.Add(bullet2_left_m);
@@ -954,7 +954,7 @@ namespace TempleDeath
 			templeCollider.Parent = elevatorPlatform;
 			templeCollider.LocalPosition = new Vector2(elevatorPlatform.PictureTex.Width/2, elevatorPlatform.PictureTex.Height/2);
 
-			NearDynamicObjects.Add(elevatorPlatform);
+			NearDynamicObjects.Add(templeCollider);
 
 			// shoots in temple door
 			if (level_m != EGamerLevel.Easy)
@@ -1217,8 +1217,8 @@ namespace TempleDeath
 				new Vector2(190, 636),
 			};
 
-			LinearTextureUpdater towerTorch1TextureUpdater = new LinearTextureUpdater(content, torchDoor1StringArray, 150*doorsYsStringArray.Length, 6);
-			LinearTextureUpdater towerTorch2TextureUpdater = new LinearTextureUpdater(content, torchDoor2StringArray, 140*doorsYsStringArray.Length, 10);
+			LinearTextureUpdater towerTorch1TextureUpdater = new LinearTextureUpdater(content, torchDoor1StringArray, 150*towerDoorsYsStringArray.Length, 6);
+			LinearTextureUpdater towerTorch2TextureUpdater = new LinearTextureUpdater(content, torchDoor2StringArray, 140*towerDoorsYsStringArray.Length, 10);
 
 			for (int i = 0; i < towerDoorsYsStringArray.Length; ++i)
 			{
