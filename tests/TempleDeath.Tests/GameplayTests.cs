@@ -141,6 +141,14 @@ namespace TempleDeath.Tests
             return top;
         }
 
+        /// <summary>
+        /// The difficulty the level of a_gameplay was built for.
+        /// </summary>
+        static object DifficultyOf(GameplayScreen a_gameplay)
+        {
+            return typeof(Level).GetField("level_m", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_gameplay.CurrentLevel);
+        }
+
         static CheckPoint CheckPointOf(Hero a_hero, ECompletion a_completion)
         {
             return a_hero.CurrentCheckPointManager.CheckPointList.Single(c => c.Completion.GetValue() == (int)a_completion);
@@ -155,7 +163,7 @@ namespace TempleDeath.Tests
             MenuScreen difficulties = Assert.IsType<DifficultyMenuScreen>(MenuTests.Open(m_game, m_game.Screens.GetScreens().OfType<MainMenuScreen>().Single(), 0));
             GameplayScreen gameplay = Assert.IsType<GameplayScreen>(MenuTests.Open(m_game, difficulties, (int)a_level));
 
-            Assert.Equal(a_level, typeof(Level).GetField("level_m", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gameplay.CurrentLevel));
+            Assert.Equal(a_level, DifficultyOf(gameplay));
             Hero hero = gameplay.CurrentLevel.CurrentHero;
             Assert.Equal(525, hero.WorldPosition.X);
             Assert.Same(hero.CurrentCheckPointManager.CheckPointList[0], hero.CurrentCheckPointManager.ActiveCheckPoint);
@@ -282,7 +290,7 @@ namespace TempleDeath.Tests
                 GameFixture.Press(m_game.Top, Keys.Enter);
                 m_game.Step(70);
                 GameplayScreen again = Assert.IsType<GameplayScreen>(m_game.Screens.GetScreens().Single());
-                Assert.Equal(EGamerLevel.HardCore, typeof(Level).GetField("level_m", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(again.CurrentLevel));
+                Assert.Equal(EGamerLevel.HardCore, DifficultyOf(again));
             }
             finally
             {
@@ -387,7 +395,7 @@ namespace TempleDeath.Tests
                 GameplayScreen restored = Assert.IsType<GameplayScreen>(m_game.Top);
                 Assert.NotSame(gameplay, restored);
                 Hero restoredHero = restored.CurrentLevel.CurrentHero;
-                Assert.Equal(EGamerLevel.Medium, typeof(Level).GetField("level_m", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(restored.CurrentLevel));
+                Assert.Equal(EGamerLevel.Medium, DifficultyOf(restored));
                 Assert.Equal(position, restoredHero.WorldPosition);
                 Assert.Equal(4, restoredHero.NbHits);
                 Assert.Equal(reached, restoredHero.CurrentCheckPointManager.ActiveCheckPoint.Index);
