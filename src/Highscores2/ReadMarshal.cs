@@ -2,18 +2,18 @@ using System;
 
 namespace Highscores2 {
     public class ReadMarshal : Marshal {
-        private System.IO.BinaryReader td;
+        private System.IO.BinaryReader reader;
         public ReadMarshal(System.IO.BinaryReader br) {
-            td = br;
+            reader = br;
         }
         public void Marshal(string name, ref DateTime date) {
-            date = new DateTime(td.ReadInt64());
+            date = new DateTime(reader.ReadInt64());
         }
         public void Marshal(string name, ref string txt) {
-            txt = td.ReadString();
+            txt = reader.ReadString();
         }
         public void Marshal(string name, ref int val) {
-            val = td.ReadInt32();
+            val = reader.ReadInt32();
         }
     }
 }
