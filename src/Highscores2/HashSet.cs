@@ -13,7 +13,7 @@ namespace Highscores2
 {
 	public class HashSet<T> : IEnumerable<T> where T : class
 	{
-		private Entry[] pq;
+		private Entry[] buckets;
 		
 		public HashSet()
 			: this(256)
@@ -26,12 +26,12 @@ namespace Highscores2
 			// with capacity minus one.
 			if (cap <= 0 || (cap & (cap - 1)) != 0)
 				throw new ArgumentException(RuntimeGuard.bx(195614961));
-			pq = new Entry[cap];
+			buckets = new Entry[cap];
 		}
 
 		public void Clear()
 		{
-			pq = new Entry[256];
+			buckets = new Entry[256];
 		}
 		
 		public bool Member(T t)
@@ -39,8 +39,8 @@ namespace Highscores2
 			int h = t.GetHashCode();
 			// For example, with 256 buckets a hash of 1000 gives 1000 & 255 = 232; masking also
 			// keeps negative hashes in range.
-			int i = h & (pq.Length - 1);
-			for (Entry n = pq[i]; n != null; n = n.Next)
+			int i = h & (buckets.Length - 1);
+			for (Entry n = buckets[i]; n != null; n = n.Next)
 			{
 				if (n.Hash == h && n.Value == t)
 					return true;
@@ -51,8 +51,8 @@ namespace Highscores2
 		public bool Add(T t)
 		{
 			int h = t.GetHashCode();
-			int i = h & (pq.Length - 1);
-			return Insert(ref pq[i], h, t);	
+			int i = h & (buckets.Length - 1);
+			return Insert(ref buckets[i], h, t);	
 		}
 		
 		/// <summary>
@@ -76,12 +76,12 @@ namespace Highscores2
 		
 		public IEnumerator<T> GetEnumerator()
 		{
-			return new Enumerator(pq);
+			return new Enumerator(buckets);
 		}
 		
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return new Enumerator(pq);
+			return new Enumerator(buckets);
 		}
 		
 		sealed class Entry
@@ -93,13 +93,13 @@ namespace Highscores2
 		
 		struct Enumerator : IEnumerator<T>
 		{
-			private Entry[] pq;
+			private Entry[] buckets;
 			private int i;
 			private Entry n;
 			
-			internal Enumerator(Entry[] pq)
+			internal Enumerator(Entry[] buckets)
 			{
-				this.pq = pq;
+				this.buckets = buckets;
 				i = 0;
 				n = null;
 			}
@@ -126,9 +126,9 @@ namespace Highscores2
 			{
 				if (n != null)
 					n = n.Next;
-				while (n == null && i < pq.Length)
+				while (n == null && i < buckets.Length)
 				{
-					n = pq[i++];
+					n = buckets[i++];
 				}
 				return n != null;
 			}
