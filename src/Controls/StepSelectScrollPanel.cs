@@ -218,32 +218,32 @@ namespace Controls
             // a row reach 42 and move down one row; up gives a negative change and moves toward
             // lower indices. Keys.Up and Keys.Down are checked besides the bound keys, and a later
             // check overrides an earlier one, so down wins over up and the DPad wins over both.
-            float pixelsPerSecond = 7f;
+            float pixelsPerCall = 7f;
             // the movement caused by using the left thumbstick
-            float fromRThumb = pixelsPerSecond * gpCurrentState.ThumbSticks.Left.Y;
-            // overwrite fromRThums by using keyboard up/down keys
+            float upAmount = pixelsPerCall * gpCurrentState.ThumbSticks.Left.Y;
+            // overwrite upAmount by using keyboard up/down keys
             if (kbCurrentState.IsKeyDown(upKey) || kbCurrentState.IsKeyDown(Keys.Up))
             {
-                fromRThumb = pixelsPerSecond * 1;
+                upAmount = pixelsPerCall * 1;
             }
             if (kbCurrentState.IsKeyDown(downKey) || kbCurrentState.IsKeyDown(Keys.Down))
             {
-                fromRThumb = pixelsPerSecond * -1;
+                upAmount = pixelsPerCall * -1;
             }
-            // overwrite fromRThums by using DPad up/down
+            // overwrite upAmount by using DPad up/down
             if (InterpretDPad)
             {
                 if (gpCurrentState.IsButtonDown(Buttons.DPadUp))
                 {
-                    fromRThumb = pixelsPerSecond * 1;
+                    upAmount = pixelsPerCall * 1;
                 }
                 if (gpCurrentState.IsButtonDown(Buttons.DPadDown))
                 {
-                    fromRThumb = pixelsPerSecond * -1;
+                    upAmount = pixelsPerCall * -1;
                 }
             }
             // aggregate the element
-            yOffset -= 0.75f * fromRThumb;
+            yOffset -= 0.75f * upAmount;
         }
 		public int SelectedItemIndex
         {
