@@ -278,8 +278,8 @@ namespace Controls
 			get {
 				// Counts the rows that fit whole in the canvas, minus one: height 130 with step 40
 				// gives 3 rows and a max index of 2, and an empty canvas gives 0.
-				int highCount = CanvasRect.Height / step;		
-				return highCount != 0 ? highCount - 1 : 0;
+				int rowCount = CanvasRect.Height / step;		
+				return rowCount != 0 ? rowCount - 1 : 0;
 			}
 		}
 		public bool InterpretDPad
