@@ -51,7 +51,7 @@ public void SetAsActive(CheckPoint a_checkpoint, Hero a_hero)
 {
 	if( m_activeCheckPoint != null && m_activeCheckPoint.Index >= a_checkpoint.Index )
 		return;						
-		PlatformanceBaseAudio.Instance.PlaySoundEffect(1);
+		PlatformanceBaseAudio.Instance.PlaySoundEffect((int)PlatformanceBaseSounds.ActivateCheckPoint);
 
 		if( a_checkpoint.Completion.EqualEquals(a_checkpoint.Completion.GetDefault()) == false )
 			a_hero.Completion = a_checkpoint.Completion;

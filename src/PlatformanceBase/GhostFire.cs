@@ -43,7 +43,7 @@ public override bool HandleContact( Collider a_collider, ref CollisionStruct col
 
 
 	ghost.Visible = true;
-	PlatformanceBaseAudio.Instance.PlaySoundEffect(0);
+	PlatformanceBaseAudio.Instance.PlaySoundEffect((int)PlatformanceBaseSounds.AwakeGhost);
 	var gu = new CheckPointsPathPositionUpdater(m_checkPointManager, 
 		4 /* number of first check point that the ghost has to go through*/, 
 		m_ghostSpeed, m_nbSlowCheckpoints, m_offsetToCheckpoint, hero);

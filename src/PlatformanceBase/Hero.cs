@@ -110,7 +110,7 @@ public virtual bool SnapToActiveCheckpoint()
 	if( CurrentCheckPointManager.SnapToActiveCheckpoint(this))
 	{	
 		NbHits++;
-		PlatformBaseAudio.Instance.PlaySoundEffect(0);							
+		PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Hit);							
 		CurrentHitFx.LocalPosition = fxOffset + m_dieFxOffset;
 		HeroHitFxTextureUpdater tu = (CurrentHitFx.TextureUpdater as HeroHitFxTextureUpdater);
 		tu.Clock = 0;
