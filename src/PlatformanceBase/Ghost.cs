@@ -19,20 +19,20 @@ namespace PlatformanceBase{
 		public override bool HandleContact( Collider a_collider, ref CollisionStruct collisionStruct )
 		{
 			base.HandleContact(a_collider, ref collisionStruct);
-			Hero Hero = a_collider as Hero;
-			if( Hero.Visible == false )
+			Hero hero = a_collider as Hero;
+			if( hero.Visible == false )
 				return false;
-			Hero.Visible = false;
-			if( Hero.CurrentDieFx.Visible == false )
+			hero.Visible = false;
+			if( hero.CurrentDieFx.Visible == false )
 			{
 				Time.Pause();
 				PlatformanceBaseAudio.Instance.StopMusic();
 				PlatformanceBaseAudio.Instance.PlaySoundEffect(0);
-				Vector2 fxOffset = new Vector2((float)Hero.WorldPosition.X - 6, (float)Hero.WorldPosition.Y - 6);
-				Hero.CurrentDieFx.LocalPosition = fxOffset + m_dieFxOffset;
-				HeroDieFxTextureUpdater tu = (Hero.CurrentDieFx.TextureUpdater as HeroDieFxTextureUpdater);
+				Vector2 fxOffset = new Vector2((float)hero.WorldPosition.X - 6, (float)hero.WorldPosition.Y - 6);
+				hero.CurrentDieFx.LocalPosition = fxOffset + m_dieFxOffset;
+				HeroDieFxTextureUpdater tu = (hero.CurrentDieFx.TextureUpdater as HeroDieFxTextureUpdater);
 				tu.Clock = 0;
-				Hero.CurrentDieFx.Visible = true;
+				hero.CurrentDieFx.Visible = true;
 			}
 			return true;
 		}
