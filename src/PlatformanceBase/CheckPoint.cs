@@ -43,8 +43,7 @@ public override bool HandleContact( Collider a_collider, ref CollisionStruct col
 	if( this.Visible == false )
 		collisionStruct.Collide = false;
 
-	var h = a_collider as Hero;
-	CurrentCheckPointManager.SetCurrentCheckpoint(this, h);
+	CurrentCheckPointManager.SetCurrentCheckpoint(this, a_collider as Hero);
 	return true;
 }
 
