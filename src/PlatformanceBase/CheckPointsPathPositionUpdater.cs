@@ -45,8 +45,8 @@ public CheckPointsPathPositionUpdater(CheckPointManager a_checkPointManager, int
 private void UpdateForCheckPoint()
 {
 
-	CheckPoint thisCheckPoint = m_checkPointManager.CheckPointList[m_currentCheckPointIndex + 1];
-	Point p = thisCheckPoint.WorldPosition;
+	CheckPoint nextCheckPoint = m_checkPointManager.CheckPointList[m_currentCheckPointIndex + 1];
+	Point p = nextCheckPoint.WorldPosition;
 	Vector2 limit = new Vector2( p.X + m_offsetToCheckpoints.X, p.Y + m_offsetToCheckpoints.Y );
 	
 	m_currentDir = limit - this.Position;
