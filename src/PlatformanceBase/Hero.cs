@@ -92,12 +92,12 @@ public override bool HandleHit(Collidable a_collidable)
 
 public override bool TestAndHandleJump()
 {
-	var jetpackGravity = this.PositionUpdater as GravityPositionUpdater;
+	var gravityPositionUpdater = this.PositionUpdater as GravityPositionUpdater;
 	// Allow for the jump again only when the hero is
 	// no longer moving upside.
-	if (jetpackGravity.SpeedY >= 0)
+	if (gravityPositionUpdater.SpeedY >= 0)
 	{
-		jetpackGravity.SpeedY += -JumpSpeed;				
+		gravityPositionUpdater.SpeedY += -JumpSpeed;				
 		return true;
 	}
 	return false;
