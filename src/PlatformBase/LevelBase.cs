@@ -19,8 +19,8 @@ namespace PlatformBase
         private Texture2D m_collisionTex = null;
         private Color[] m_collisionTextureData = null;
         private ContentManager m_contentManager;
-        private int m_globalClusterSetWidth;
-        private int m_globalClusterSetHeight;
+        private int m_globalClusterSetCellWidth;
+        private int m_globalClusterSetCellHeight;
         private ClusterSet m_globalClusterSet;
         private HeroBase m_currentHero;
 
@@ -31,14 +31,14 @@ namespace PlatformBase
             m_currentHero = a_hero;
             m_collisionC = Color.White;
             m_layerList = new LayerDrawableList();
-            m_globalClusterSetWidth = a_clusterSetCellWidth;
-            m_globalClusterSetHeight = a_clusterSetCellHeight;
+            m_globalClusterSetCellWidth = a_clusterSetCellWidth;
+            m_globalClusterSetCellHeight = a_clusterSetCellHeight;
 
-            if ( m_globalClusterSetWidth != 0 && m_globalClusterSetHeight != 0 )
+            if ( m_globalClusterSetCellWidth != 0 && m_globalClusterSetCellHeight != 0 )
             {
                 if ( a_clusterSetPooledStruct == false )
                 {
-                    m_globalClusterSet = new ClusterSetObject((uint)m_globalClusterSetWidth, (uint)m_globalClusterSetHeight, (uint)PictureTex.Width / (uint)m_globalClusterSetWidth, (uint)PictureTex.Height / (uint)m_globalClusterSetHeight);
+                    m_globalClusterSet = new ClusterSetObject((uint)m_globalClusterSetCellWidth, (uint)m_globalClusterSetCellHeight, (uint)PictureTex.Width / (uint)m_globalClusterSetCellWidth, (uint)PictureTex.Height / (uint)m_globalClusterSetCellHeight);
                 }
                 else
                 {
