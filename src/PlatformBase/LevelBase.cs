@@ -15,7 +15,7 @@ namespace PlatformBase
         public const int m_cClusterSetCellHeight = 12;
 
         private LayerDrawableList m_layerList;
-        private Color m_collisionC;
+        private Color m_collisionColor;
         private Texture2D m_collisionTex = null;
         private Color[] m_collisionTextureData = null;
         private ContentManager m_contentManager;
@@ -29,7 +29,7 @@ namespace PlatformBase
         {
             m_contentManager = content;
             m_currentHero = a_hero;
-            m_collisionC = Color.White;
+            m_collisionColor = Color.White;
             m_layerList = new LayerDrawableList();
             m_globalClusterSetCellWidth = a_clusterSetCellWidth;
             m_globalClusterSetCellHeight = a_clusterSetCellHeight;
@@ -206,8 +206,8 @@ namespace PlatformBase
 
         public Color CollisionColor
         {
-            get { return m_collisionC; }
-            set { m_collisionC = value; }
+            get { return m_collisionColor; }
+            set { m_collisionColor = value; }
         }
 
         public Texture2D collisionTex
