@@ -48,7 +48,7 @@ namespace PlatformBase
 				{
 					SpeedX = 6f * a_moveX;
 					SpeedY = -2f;
-					PlatformBaseAudio.Instance.PlaySoundEffect(1);
+					PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
 					IsCatching = false;
 				}
 			}

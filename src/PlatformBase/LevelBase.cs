@@ -297,7 +297,7 @@ namespace PlatformBase
             if ( collisionStruct.Direction == ECollisionDirection.Down )
             {
                 a_collider.TestAndHandleJump();
-                PlatformBaseAudio.Instance.PlaySoundEffect(1);
+                PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
             }
         }
 
