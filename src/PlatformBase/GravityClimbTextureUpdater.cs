@@ -68,7 +68,7 @@ namespace PlatformBase
 			if(l_gravityPositionUpdater.Speed.X > 0.05f || l_gravityPositionUpdater.Speed.X < -0.05f)
 			{
 				l_textureSequenceLength = 7;
-				if((int)((float)(l_gravityPositionUpdater.Position.X) / l_textureSequenceLength) % 2 > 0)
+				if((int)(l_gravityPositionUpdater.Position.X / l_textureSequenceLength) % 2 > 0)
 				{
 					CurrentTex = TexRun01;
 				}
@@ -82,7 +82,7 @@ namespace PlatformBase
 			if(l_gravityPositionUpdater.IsClimbing() == true)
 			{
 				l_textureSequenceLength = 7;
-				if((int)((float)(l_gravityPositionUpdater.Position.Y) / l_textureSequenceLength) % 2 > 0)
+				if((int)(l_gravityPositionUpdater.Position.Y / l_textureSequenceLength) % 2 > 0)
 				{
 					CurrentTex = TexClimb01;
 				}

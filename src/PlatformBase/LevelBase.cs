@@ -178,7 +178,7 @@ namespace PlatformBase
             Int32 sqrDist = deltaX * deltaX + deltaY * deltaY;
             Int32 sqrLC = li.PictureTex.Width * li.PictureTex.Width + li.PictureTex.Height * li.PictureTex.Height;
             Int32 sqrCC = a_collider.PictureTex.Width * a_collider.PictureTex.Width + a_collider.PictureTex.Height * a_collider.PictureTex.Height;
-            Int32 refSize = (Int32)MathHelper.Max(sqrLC, sqrCC);
+            Int32 refSize = MathHelper.Max(sqrLC, sqrCC);
 
             const Boolean KUseRefSize = false;
             if ( KUseRefSize == false || sqrDist <= refSize )

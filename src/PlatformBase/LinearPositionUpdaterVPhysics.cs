@@ -45,7 +45,7 @@ namespace PlatformBase
         }
 
         private static Double mc_stepDurationMs = 1000.0 / 120.0;
-        private static Double mc_stepTimeSec = (Double)mc_stepDurationMs / 1000.0;
+        private static Double mc_stepTimeSec = mc_stepDurationMs / 1000.0;
 
         public virtual void SetApplyImpulse(Single a_value)
         {
@@ -99,7 +99,7 @@ namespace PlatformBase
                 }
                 else
                 {
-                    m_startImpulseRatioTimeMs = (Double)(-m_startImpulseRatio);
+                    m_startImpulseRatioTimeMs = -m_startImpulseRatio;
                 }
 
                 Step(appliedImpulse, mc_stepTimeSec);
