@@ -7,8 +7,8 @@ namespace PlatformBase
     public class LinearVisibilityUpdater : IUpdatable, IVisibilityUpdater
     {
         Boolean m_visible;
-        Double m_t1;
-        Double m_t2;
+        Double m_visiblePeriodMs;
+        Double m_invisiblePeriodMs;
         Double m_startT;
 
 
@@ -19,8 +19,8 @@ namespace PlatformBase
         )
         {
             m_visible = a_initialVisibility;
-            m_t1 = a_visiblePeriodMs;
-            m_t2 = a_invisiblePeriodMs;
+            m_visiblePeriodMs = a_visiblePeriodMs;
+            m_invisiblePeriodMs = a_invisiblePeriodMs;
         }
 
         public virtual Boolean GetVisibility()
@@ -43,13 +43,13 @@ namespace PlatformBase
 
             if ( Visible )
             {
-                if ( ( gameTime.TotalGameTime.TotalMilliseconds - m_startT ) > m_t1 )
+                if ( ( gameTime.TotalGameTime.TotalMilliseconds - m_startT ) > m_visiblePeriodMs )
                 {
                     m_startT = gameTime.TotalGameTime.TotalMilliseconds;
                     Visible = false;
                 }
             }
-            else if ( ( gameTime.TotalGameTime.TotalMilliseconds - m_startT ) > m_t2 )
+            else if ( ( gameTime.TotalGameTime.TotalMilliseconds - m_startT ) > m_invisiblePeriodMs )
             {
                 m_startT = gameTime.TotalGameTime.TotalMilliseconds;
                 Visible = true;
