@@ -15,7 +15,7 @@ namespace PlatformBase
 		    : base (a_clusterWidth, a_clusterHeight, a_width, a_height)
 	    {
             uint clusterNb = Width * Height;
-            cl = new Clusterizable[clusterNb * ClusterSet.NbClusterizableByCluster_s];
+            clusterSlots = new Clusterizable[clusterNb * ClusterSet.NbClusterizableByCluster_s];
 	    }
 	    public override void AddBusyCells(Clusterizable a_clusterizable, ref Rectangle a_rectangle)
 	    {
@@ -39,9 +39,9 @@ namespace PlatformBase
 							    ++i)
 						    {
 							    int idx2 = idx + i;
-							    if (cl[idx2] == null)
+							    if (clusterSlots[idx2] == null)
 							    {
-								    cl[idx2] = a_clusterizable;
+								    clusterSlots[idx2] = a_clusterizable;
 								    break;
 							    }
 						    }
@@ -73,9 +73,9 @@ namespace PlatformBase
 							    ++i)
 						    {
 							    int idx2 = idx + i;
-							    if (cl[idx2] == a_clusterizable)
+							    if (clusterSlots[idx2] == a_clusterizable)
 							    {
-								    cl[idx2] = null;
+								    clusterSlots[idx2] = null;
 								    break;
 							    }
 						    }
@@ -93,9 +93,9 @@ namespace PlatformBase
 		    {
 			    return null;
 		    }
-		    return cl[((a_position.Y * Width + a_position.X) * ClusterSet.NbClusterizableByCluster_s) + a_index];
+		    return clusterSlots[((a_position.Y * Width + a_position.X) * ClusterSet.NbClusterizableByCluster_s) + a_index];
 	    }
 
-        private Clusterizable[] cl;
+        private Clusterizable[] clusterSlots;
         };
 }

@@ -16,12 +16,12 @@ namespace PlatformBase
 		    : base (a_clusterWidth, a_clusterHeight, a_width, a_height)
 	    {
             uint clusterNb = Width * Height;
-            cl = new PooledStruct[clusterNb * ClusterSet.NbClusterizableByCluster_s];
+            clusterSlots = new PooledStruct[clusterNb * ClusterSet.NbClusterizableByCluster_s];
             for (int i = 0; i < clusterNb*ClusterSet.NbClusterizableByCluster_s; ++i)
             {
-                cl[i] = PooledStruct.ms_pooledStructNotUsed;
+                clusterSlots[i] = PooledStruct.ms_pooledStructNotUsed;
             }
-            maxClusterIndex = cl.Length;
+            maxClusterIndex = clusterSlots.Length;
 	    }
 	    public override void AddBusyCells(Clusterizable a_clusterizable, ref Rectangle a_rectangle)
 	    {
@@ -46,9 +46,9 @@ namespace PlatformBase
                         {
                             break;
                         }
-					    if (cl[idx2] == PooledStruct.ms_pooledStructNotUsed)
+					    if (clusterSlots[idx2] == PooledStruct.ms_pooledStructNotUsed)
 					    {
-						    cl[idx2] = ((Pooled)a_clusterizable).PooledStruct;
+						    clusterSlots[idx2] = ((Pooled)a_clusterizable).PooledStruct;
 						    break;
 					    }
 				    }
@@ -76,9 +76,9 @@ namespace PlatformBase
                                 break;
                             }
 
-                            if (cl[idx2] == ((Pooled)a_clusterizable).PooledStruct)
+                            if (clusterSlots[idx2] == ((Pooled)a_clusterizable).PooledStruct)
 							{
-								cl[idx2] = PooledStruct.ms_pooledStructNotUsed;
+								clusterSlots[idx2] = PooledStruct.ms_pooledStructNotUsed;
 								break;
 							}
                         }
@@ -87,12 +87,12 @@ namespace PlatformBase
 	    }
         public override Clusterizable GetClusterizables(Point a_position, int a_index)
         {
-            return (Clusterizable)Pool.GetObject(cl[((a_position.Y * Width + a_position.X) * ClusterSet.NbClusterizableByCluster_s) + a_index]);
+            return (Clusterizable)Pool.GetObject(clusterSlots[((a_position.Y * Width + a_position.X) * ClusterSet.NbClusterizableByCluster_s) + a_index]);
         }
         public MemoryPool Pool { get { return pool; } set { pool = value; } }
         
         MemoryPool pool;
-        PooledStruct[] cl;
+        PooledStruct[] clusterSlots;
 
         int maxClusterIndex;
     };
