@@ -106,10 +106,10 @@ namespace PlatformBase
             }
             else
             {
-                if ( m_impulse_saved != 0f )
+                if ( m_impulse_saved != mc_nullImpulse )
                 {
                     appliedImpulse = m_impulse_saved * m_impulse;
-                    m_impulse_saved = 0;
+                    m_impulse_saved = mc_nullImpulse;
                     m_startImpulseRatioTimeMs = 0;
                 }
 
@@ -160,7 +160,7 @@ namespace PlatformBase
             Double elapsedTimeSec = gameTime.ElapsedGameTime.TotalMilliseconds / 1000.0;
 
             Double force;
-            if ( m_impulse_saved != 0f )
+            if ( m_impulse_saved != mc_nullImpulse )
             {
                 if ( m_s_prev > 0 )
                 {
@@ -172,7 +172,7 @@ namespace PlatformBase
                     force = m_s_prev + force * elapsedTimeSec;
                 }
 
-                m_impulse_saved = 0;
+                m_impulse_saved = mc_nullImpulse;
             }
             else
             {
