@@ -14,10 +14,10 @@ namespace Base
 {
     public class BaseRewardsManager
     {
-        // An instance field despite the ms_ prefix: the rewards and the flopwards managers both
-        // assign their own array here, and a shared static array would be overwritten by whichever
-        // manager is initialized last.
-        protected BaseRewardItem[] ms_rewardsArray;
+        // An instance field: the rewards and the flopwards managers both assign their own array
+        // here, and a shared static array would be overwritten by whichever manager is initialized
+        // last.
+        protected BaseRewardItem[] m_rewardsArray;
         protected Texture2D m_msgBackground;
         protected float m_fontScale = 1.0f;
 
@@ -36,19 +36,19 @@ namespace Base
         {
             m_screenManager = a_screenManager;
 
-            m_notDonePictures = new Texture2D[ms_rewardsArray.Length];
-            m_donePictures = new Texture2D[ms_rewardsArray.Length];
+            m_notDonePictures = new Texture2D[m_rewardsArray.Length];
+            m_donePictures = new Texture2D[m_rewardsArray.Length];
 
-            for (int i = 0; i < ms_rewardsArray.Length; i++)
+            for (int i = 0; i < m_rewardsArray.Length; i++)
             {
-                m_notDonePictures[i] = a_content.Load<Texture2D>(ms_rewardsArray[i].PictureName);
-                m_donePictures[i] = a_content.Load<Texture2D>(ms_rewardsArray[i].Title);
+                m_notDonePictures[i] = a_content.Load<Texture2D>(m_rewardsArray[i].PictureName);
+                m_donePictures[i] = a_content.Load<Texture2D>(m_rewardsArray[i].Title);
             }
         }
 
         protected void RegisterReward(int a_rewardIndex, BaseRewardItem a_reward)
         {
-            ms_rewardsArray[a_rewardIndex] = a_reward;
+            m_rewardsArray[a_rewardIndex] = a_reward;
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Base
         /// </summary>
         protected bool ProcessReward(int a_rewardIndex)
         {
-            return ms_rewardsArray[a_rewardIndex].Process();
+            return m_rewardsArray[a_rewardIndex].Process();
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Base
 
             spriteBatch.Begin();
 
-            foreach (BaseRewardItem reward in ms_rewardsArray)
+            foreach (BaseRewardItem reward in m_rewardsArray)
             {
                 if (!reward.IsMessageDisplayed)
                     continue;
@@ -101,9 +101,9 @@ namespace Base
         {
             SmartSpriteBatch spriteBatch = m_screenManager.SpriteBatch;
 
-            for (int i = 0; i < ms_rewardsArray.Length; i++)
+            for (int i = 0; i < m_rewardsArray.Length; i++)
             {
-                BaseRewardItem reward = ms_rewardsArray[i];
+                BaseRewardItem reward = m_rewardsArray[i];
                 Texture2D picture = reward.IsDone() ? m_donePictures[i] : m_notDonePictures[i];
                 Point pos = reward.RewardScreenPos;
 

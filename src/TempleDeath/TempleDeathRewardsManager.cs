@@ -26,7 +26,7 @@ namespace TempleDeath
         public override void Initialize(ScreenManager a_screenManager, ContentManager a_content)
         {
             // Initialize properties
-            ms_rewardsArray = new BaseRewardItem[(int)ERewardStatus.Count];
+            m_rewardsArray = new BaseRewardItem[(int)ERewardStatus.Count];
             m_msgBackground = a_content.Load<Texture2D>("TempleDeath/Rewards/gainbackground");
             m_fontScale = 0.5f;
 

@@ -20,7 +20,7 @@ namespace TempleDeath.Tests
 
         public static BaseRewardItem Item(BaseRewardsManager a_manager, int a_index)
         {
-            return ((BaseRewardItem[])typeof(BaseRewardsManager).GetField("ms_rewardsArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_manager))[a_index];
+            return ((BaseRewardItem[])typeof(BaseRewardsManager).GetField("m_rewardsArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_manager))[a_index];
         }
 
         [Fact]
