@@ -23,7 +23,7 @@ namespace Base
         /// <summary>
         /// Index of the next expected state in m_comboArray, from 0 to Length - 1.
         /// </summary>
-        private int m_inputLeft = 0;
+        private int m_nextInputIndex = 0;
 
         /// <summary>
         /// Nothing here ever reassigns this, so the first check in HandleInput returns false on
@@ -53,23 +53,23 @@ namespace Base
 		        return false; // no input
 
             // ignore input held since the last frame
-            if (m_inputLeft >= 1 && SameInput(currentInput, a_input.LastGamePadStates[a_playerIndex]))
+            if (m_nextInputIndex >= 1 && SameInput(currentInput, a_input.LastGamePadStates[a_playerIndex]))
                 return false;
                 
             // Check for next input in sequence
-            if (SameInput(currentInput, m_comboArray[m_inputLeft]))
+            if (SameInput(currentInput, m_comboArray[m_nextInputIndex]))
 	        {		        
 		        // Example: for a three-state combo, the third match brings the index to 3, which
 		        // equals Length. The index is then reset and the method returns true.
-		        m_inputLeft++;
-		        if (m_inputLeft == m_comboArray.Length)
+		        m_nextInputIndex++;
+		        if (m_nextInputIndex == m_comboArray.Length)
 		        {
-			        m_inputLeft = 0;
+			        m_nextInputIndex = 0;
 			        return true;	// matched the code
 		        }
 	        }
 	        else
-		        m_inputLeft = 0;	// start over at the beginning of the code
+		        m_nextInputIndex = 0;	// start over at the beginning of the code
 
 
 
