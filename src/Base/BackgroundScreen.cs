@@ -30,14 +30,14 @@ namespace Base
 
             backgroundTexture = content.Load<Texture2D>("background");
 
-            Texture2D initT1_2 = content.Load<Texture2D>("mountain1");
-            Texture2D initT2_2 = content.Load<Texture2D>("mountain1");
-            m_backGround1 = new ScrollingBackdrop(initT1_2, initT2_2, 0.15f, 432);
+            Texture2D backGround1Texture1 = content.Load<Texture2D>("mountain1");
+            Texture2D backGround1Texture2 = content.Load<Texture2D>("mountain1");
+            m_backGround1 = new ScrollingBackdrop(backGround1Texture1, backGround1Texture2, 0.15f, 432);
 
-            Texture2D initT1 = content.Load<Texture2D>("mountain_3");
-            Texture2D initT2 = content.Load<Texture2D>("orage");
+            Texture2D backGround2Texture1 = content.Load<Texture2D>("mountain_3");
+            Texture2D backGround2Texture2 = content.Load<Texture2D>("orage");
 
-            m_backGround2 = new ScrollingBackdrop(initT1, initT2, 0.2f, 500);
+            m_backGround2 = new ScrollingBackdrop(backGround2Texture1, backGround2Texture2, 0.2f, 500);
         }
 
         public override void UnloadContent()
