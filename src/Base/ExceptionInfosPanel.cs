@@ -79,12 +79,12 @@ namespace Base
                 iPositionX = 10;
                 // Minimum row height of one text line; AdaptString raises it to the tallest
                 // wrapped column.
-                int iLineHeight2 = 20;
+                int iRowHeight = 20;
 
                 PanelControl iLine = new PanelControl();
 
                 TextControl iIdText = new TextControl();
-                iIdText.Text = AdaptString( iCurrentId.ToString(), m_idLength, ref iLineHeight2 );
+                iIdText.Text = AdaptString( iCurrentId.ToString(), m_idLength, ref iRowHeight );
                 iIdText.Font = m_normalFont;
                 iIdText.Color = Color.White;
                 iIdText.Position = new Vector2( iPositionX, iLineHeight );
@@ -93,7 +93,7 @@ namespace Base
                 iPositionX += m_idLength;
 
                 TextControl iHighLevelMessageText = new TextControl();
-                iHighLevelMessageText.Text = AdaptString( iExceptionDesc.HighLevelMessage, m_messageLength, ref iLineHeight2 );
+                iHighLevelMessageText.Text = AdaptString( iExceptionDesc.HighLevelMessage, m_messageLength, ref iRowHeight );
                 iHighLevelMessageText.Font = m_normalFont;
                 iHighLevelMessageText.Color = Color.YellowGreen;
                 iHighLevelMessageText.Position = new Vector2( iPositionX, iLineHeight );
@@ -102,7 +102,7 @@ namespace Base
                 iPositionX += m_messageLength;
 
                 TextControl iInternalMessageText = new TextControl();
-                iInternalMessageText.Text = AdaptString( iExceptionDesc.InternalMessage, m_internalMessageLength, ref iLineHeight2 );
+                iInternalMessageText.Text = AdaptString( iExceptionDesc.InternalMessage, m_internalMessageLength, ref iRowHeight );
                 iInternalMessageText.Font = m_normalFont;
                 iInternalMessageText.Color = Color.White;
                 iInternalMessageText.Position = new Vector2( iPositionX, iLineHeight );
@@ -111,7 +111,7 @@ namespace Base
                 iPositionX += m_internalMessageLength;
 
                 TextControl iStackTrace = new TextControl();
-                iStackTrace.Text = AdaptString( iExceptionDesc.StackTrace, m_stackTraceMessageLength, ref iLineHeight2 );
+                iStackTrace.Text = AdaptString( iExceptionDesc.StackTrace, m_stackTraceMessageLength, ref iRowHeight );
                 iStackTrace.Font = m_normalFont;
                 iStackTrace.Color = Color.YellowGreen;
                 iStackTrace.Position = new Vector2( iPositionX, iLineHeight );
@@ -132,7 +132,7 @@ namespace Base
 
                 // The next row starts below this row's tallest column plus 30 pixels; a stack
                 // trace wrapped to 5 lines gives 100 + 30 = 130.
-                iLineHeight += iLineHeight2 + 30;
+                iLineHeight += iRowHeight + 30;
             }
 
             // Replaces any earlier list panel so only one is attached.
