@@ -62,7 +62,7 @@ namespace Base
 
             AddChild( CreateHeaderControl() );
 
-            PanelControl iException = new PanelControl();
+            PanelControl iExceptionsPanel = new PanelControl();
 
             List<ExceptionDesc> iExceptionDescs = ExceptionHandler.CopyExceptionDescs();
 
@@ -128,7 +128,7 @@ namespace Base
                 iDateMessageText.FontScale = m_fontScale;
                 iLine.AddChild( iDateMessageText );
 
-                iException.AddChild( iLine );
+                iExceptionsPanel.AddChild( iLine );
 
                 // The next row starts below this row's tallest column plus 30 pixels; a stack
                 // trace wrapped to 5 lines gives 100 + 30 = 130.
@@ -140,7 +140,7 @@ namespace Base
             {
                 RemoveChild( m_exceptionsControl );
             }
-            m_exceptionsControl = iException;
+            m_exceptionsControl = iExceptionsPanel;
             AddChild( m_exceptionsControl );
         }
 
