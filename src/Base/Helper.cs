@@ -25,13 +25,11 @@ namespace Base
 
         public static float GetWidthResolutionRatio(Viewport a_viewport)
         {
-            float ratio = (float)a_viewport.Width / DefaultResolutionWidth;
-            return ratio;
+            return (float)a_viewport.Width / DefaultResolutionWidth;
         }
         public static float GetHeightResolutionRatio(Viewport a_viewport)
         {
-            float ratio = (float)a_viewport.Height / DefaultResolutionHeight;
-            return ratio;
+            return (float)a_viewport.Height / DefaultResolutionHeight;
         }
         public static Rectangle ScaleRectangleToScreen(Rectangle a_rectangle, Viewport a_viewport)
         {
