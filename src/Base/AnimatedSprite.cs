@@ -24,7 +24,7 @@ namespace Base
             m_listTex = a_listTex;
             m_currentTex = m_listTex[0];
             m_position = Vector2.Zero;
-            m_rect = new Rectangle((int)Position.X, (int)Position.Y, (int)m_currentTex.Width, (int)m_currentTex.Height);
+            m_rect = new Rectangle((int)Position.X, (int)Position.Y, m_currentTex.Width, m_currentTex.Height);
         }
 
         public Texture2D[] TexList
