@@ -50,8 +50,8 @@ namespace Base
             graphics = new GraphicsDeviceManager(this);
 
             // A 1280x720 back buffer in a window.
-            graphics.PreferredBackBufferWidth = 1280;
-            graphics.PreferredBackBufferHeight = 720;
+            graphics.PreferredBackBufferWidth = Helper.DefaultResolutionWidth;
+            graphics.PreferredBackBufferHeight = Helper.DefaultResolutionHeight;
             graphics.IsFullScreen = false;
 
             // 166666 ticks of 100 ns make about 16.7 ms per update, roughly 60 updates a second.
