@@ -40,10 +40,10 @@ namespace Base
             base.HandleInput( input );
 
             PlayerIndex iPlayerIndex;
-            // On cancel, sound effect 1 plays before the screen closes.
+            // On cancel, the confirm sound plays before the screen closes.
             if ( input.IsMenuCancel( null, out iPlayerIndex ) )
             {
-                BaseAudio.Instance.PlaySoundEffect( 1 );
+                BaseAudio.Instance.PlaySoundEffect( Enums.MenuSoundEffects.Confirm );
                 ExitScreen();
             }
         }
