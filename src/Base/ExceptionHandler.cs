@@ -124,11 +124,11 @@ namespace Base
         public static bool TRY_BOOL_CATCH( TRY_BOOL a_try, CATCH a_catch, String a_highLevelMessage )
         {
             // False is returned when a_try throws, the same value as a normal false result.
-            bool iReturnedObject = false;
+            bool iReturnedValue = false;
 
             try
             {
-                iReturnedObject = a_try();
+                iReturnedValue = a_try();
             }
             catch ( Exception x )
             {
@@ -136,7 +136,7 @@ namespace Base
                 a_catch( x );
             }
 
-            return iReturnedObject;
+            return iReturnedValue;
         }
 
         /// <summary>
