@@ -51,7 +51,7 @@ namespace PlatformBase
             if (collisionStruct.Direction == ECollisionDirection.Down && collisionStruct.CollisionColor == AnchorColor)
             {
                 a_collider.TestAndHandleJump();
-                PlatformBaseAudio.Instance.PlaySoundEffect(1);
+                PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
             }
         }
 
