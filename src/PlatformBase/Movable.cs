@@ -117,12 +117,11 @@ namespace PlatformBase
                         Point worldPos = WorldPosition;
 
                         //Manage world / local positions
-                        Movable par = value;
                         Point localPosition = worldPos;
-                        if(par != null)
+                        if(value != null)
                         {
-                            localPosition.X -= (int)par.WorldPosition.X;
-                            localPosition.Y -= (int)par.WorldPosition.Y;
+                            localPosition.X -= value.WorldPosition.X;
+                            localPosition.Y -= value.WorldPosition.Y;
                         }
 
                         //Snap to the parent
