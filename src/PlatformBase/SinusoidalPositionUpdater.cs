@@ -59,7 +59,7 @@ namespace PlatformBase
             float milliseconds = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             this.sinX += milliseconds * this.sinSpeed / 1000;
             this.CurrentPositionX = this.PositionX;
-            this.CurrentPositionY = this.PositionY + this.range * (float)Math.Sin((double)this.sinX);
+            this.CurrentPositionY = this.PositionY + this.range * (float)Math.Sin(this.sinX);
 
             return true;
         }
