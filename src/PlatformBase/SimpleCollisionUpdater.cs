@@ -16,15 +16,15 @@ namespace PlatformBase
 
         public override bool Update(GameTime gameTime)
         {
-            Point collidableCenter = CurrentCollidable.WorldPosition;
-            Point colliderCenter = CurrentCollider.WorldPosition;
+            Point collidablePosition = CurrentCollidable.WorldPosition;
+            Point colliderPosition = CurrentCollider.WorldPosition;
 
             // The edges are inclusive, so touching counts as a hit; for example, a collider at X
             // 100 with width 32 and a collidable of width 16 allows X from 84 to 132.
-            int leftWall = colliderCenter.X - CurrentCollidable.CollisionTex.Width;
-            int bottomWall = colliderCenter.Y - CurrentCollidable.CollisionTex.Height;
-            int rightWall = colliderCenter.X + CurrentCollider.CollisionTex.Width;
-            int topWall = colliderCenter.Y + CurrentCollider.CollisionTex.Height;
+            int leftWall = colliderPosition.X - CurrentCollidable.CollisionTex.Width;
+            int bottomWall = colliderPosition.Y - CurrentCollidable.CollisionTex.Height;
+            int rightWall = colliderPosition.X + CurrentCollider.CollisionTex.Width;
+            int topWall = colliderPosition.Y + CurrentCollider.CollisionTex.Height;
 
             CollisionStruct localCollision = new CollisionStruct();
             localCollision.Reset();
@@ -34,8 +34,8 @@ namespace PlatformBase
             this.CurrentCollisionStruct = localCollision;
 
             // check collidable inside collider
-            if ((collidableCenter.X >= leftWall && collidableCenter.X <= rightWall)
-                && (collidableCenter.Y >= bottomWall && collidableCenter.Y <= topWall))
+            if ((collidablePosition.X >= leftWall && collidablePosition.X <= rightWall)
+                && (collidablePosition.Y >= bottomWall && collidablePosition.Y <= topWall))
             {
                 CurrentCollisionStruct.Set(true, CurrentCollidable, ECollisionDirection.None,
                     ref Collidable.NormalCollisionColor);
