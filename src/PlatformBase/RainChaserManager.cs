@@ -34,19 +34,19 @@ namespace PlatformBase
                 emptyPossibility[i] = true;
             }
             
-            List<bool[]> m_rainPossibilities = new List<bool[]>();
+            List<bool[]> rainPossibilities = new List<bool[]>();
             int addedType = 0;
             int numberOfTypes = a_nbGaps;
 
-            FillPossibilities(ref m_rainPossibilities, ref emptyPossibility, addedType, numberOfTypes);
+            FillPossibilities(ref rainPossibilities, ref emptyPossibility, addedType, numberOfTypes);
 
-            m_rainAspects = new bool[m_rainPossibilities.Count][];
-            for (int i = 0; i < m_rainPossibilities.Count; ++i)
+            m_rainAspects = new bool[rainPossibilities.Count][];
+            for (int i = 0; i < rainPossibilities.Count; ++i)
             {
                 m_rainAspects[i] = new bool[m_nbRainChasers];
                 for (int j = 0; j < m_nbRainChasers; ++j)
                 {
-                    m_rainAspects[i][j] = m_rainPossibilities[i][j];
+                    m_rainAspects[i][j] = rainPossibilities[i][j];
                 }
             }
 #endregion
