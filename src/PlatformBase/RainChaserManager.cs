@@ -80,13 +80,13 @@ namespace PlatformBase
                     return;
                 }
 
-                bool[] possibilityWithAnotherNight = new bool[m_nbRainChasers];
+                bool[] possibilityWithAnotherGap = new bool[m_nbRainChasers];
                 for (int i = 0; i < m_nbRainChasers; i++)
                 {
-                    possibilityWithAnotherNight[i] = a_possibility[i];
+                    possibilityWithAnotherGap[i] = a_possibility[i];
                 }
-                possibilityWithAnotherNight[a_addedType] = false;
-                FillPossibilities(ref o_possibilities, ref possibilityWithAnotherNight, a_addedType + 1, a_numberOfTypes - 1);
+                possibilityWithAnotherGap[a_addedType] = false;
+                FillPossibilities(ref o_possibilities, ref possibilityWithAnotherGap, a_addedType + 1, a_numberOfTypes - 1);
 
                 FillPossibilities(ref o_possibilities, ref a_possibility, a_addedType + 1, a_numberOfTypes);
             }
