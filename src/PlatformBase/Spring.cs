@@ -40,8 +40,8 @@ namespace PlatformBase
 
         public override bool HandleContact(Collider a_collider, ref CollisionStruct collisionStruct)
         {
-            GravityPositionUpdater ph = a_collider.PositionUpdater as GravityPositionUpdater;
-            if (ph.AcceptDownCollision(true))
+            GravityPositionUpdater gravityPositionUpdater = a_collider.PositionUpdater as GravityPositionUpdater;
+            if (gravityPositionUpdater.AcceptDownCollision(true))
             {
                 base.HandleContact(a_collider, ref collisionStruct);
                 if (collisionStruct.Direction == ECollisionDirection.Down)
