@@ -14,7 +14,7 @@ namespace PlatformBase
 
         static string[] m_soundToLoad = new string[]{ "Sounds/SFX/sfx_player_jump", "Sounds/SFX/sfx_player_death" };
 
-        static private DelaySoundName[] m_delaySoundManager = new DelaySoundName[]
+        static private DelaySoundName[] m_delaySoundNames = new DelaySoundName[]
         {
             new DelaySoundName(0, "Sounds/SFX/sfx_object_blockbreak"),
             new DelaySoundName(0, "Sounds/SFX/sfx_object_block_bump"),
@@ -25,7 +25,7 @@ namespace PlatformBase
         static public void Initialize(ContentManager a_content)
         {
             Instance = new AudioInst();
-            Instance.Initialize(a_content, m_soundToLoad, m_delaySoundManager);
+            Instance.Initialize(a_content, m_soundToLoad, m_delaySoundNames);
         }
         #endregion
     }
