@@ -20,42 +20,42 @@ namespace TempleDeath
             m_fontScale = 0.5f;
 
             Point textPos = new Point(166, 90);
-            RegisterReward((int)EbFlopwards.EbHit100,
+            RegisterReward((int)EFlopwardsStatus.Hit100,
             new RewardItemInt(
             "?.?.?\n", Color.White, textPos,
             "M2", "M4", "NewCountPool", new Point(210, 142),
             GamerProgression.ms_gamerProgression.Flopwards.Hit100, 100));
-            RegisterReward((int)EbFlopwards.EbHit500,
+            RegisterReward((int)EFlopwardsStatus.Hit500,
             new RewardItemInt(
             "?.a.?\n", Color.White, textPos,
             "M1", "M0", "NewCountPool", new Point(448, 162),
             GamerProgression.ms_gamerProgression.Flopwards.Hit500, 500));
-            RegisterReward((int)EbFlopwards.EbHit1000,
+            RegisterReward((int)EFlopwardsStatus.Hit1000,
             new RewardItemInt(
             "a.?.?\n", Color.White, textPos,
             "M10", "M2", "NewCountPool", new Point(696, 138),
             GamerProgression.ms_gamerProgression.Flopwards.Hit1000, 1000));
-            RegisterReward((int)EbFlopwards.EbHit2000,
+            RegisterReward((int)EFlopwardsStatus.Hit2000,
             new RewardItemInt(
             "?.?.a\n", Color.White, textPos,
             "M11", "M8", "NewCountPool", new Point(927, 106),
             GamerProgression.ms_gamerProgression.Flopwards.Hit2000, 2000));
-            RegisterReward((int)EbFlopwards.EbGhost10,
+            RegisterReward((int)EFlopwardsStatus.Ghost10,
             new RewardItemInt(
             "?.?.a\n", Color.White, textPos,
             "M11", "M9", "NewCountPool", new Point(939, 381),
             GamerProgression.ms_gamerProgression.Flopwards.Ghost10, 10));
-            RegisterReward((int)EbFlopwards.EbGhostPool,
+            RegisterReward((int)EFlopwardsStatus.GhostPool,
             new RewardItemBool(
             "?.N.a\n", Color.White, textPos,
             "M13", "M15", "NewCountPool", new Point(418, 389),
             GamerProgression.ms_gamerProgression.Flopwards.GhostPool));
-            RegisterReward((int)EbFlopwards.EbSoClose,
+            RegisterReward((int)EFlopwardsStatus.SoClose,
             new RewardItemBool(
             "aI?.?\n", Color.White, textPos,
             "M7", "M5", "NewCountPool", new Point(720, 389),
             GamerProgression.ms_gamerProgression.Flopwards.SoClose));
-            RegisterReward((int)EbFlopwards.EbRageQuit10,
+            RegisterReward((int)EFlopwardsStatus.RageQuit10,
             new RewardItemInt(
             "?.x.?\n", Color.White, textPos,
             "M26", "M16", "NewCountPool", new Point(210, 377),
@@ -71,24 +71,24 @@ namespace TempleDeath
 
         public void HeroHit()
         {
-            ProcessRewardAndSaveIfNeeded((int)EbFlopwards.EbHit100);
-            ProcessRewardAndSaveIfNeeded((int)EbFlopwards.EbHit500);
-            ProcessRewardAndSaveIfNeeded((int)EbFlopwards.EbHit1000);
-            ProcessRewardAndSaveIfNeeded((int)EbFlopwards.EbHit2000);
+            ProcessRewardAndSaveIfNeeded((int)EFlopwardsStatus.Hit100);
+            ProcessRewardAndSaveIfNeeded((int)EFlopwardsStatus.Hit500);
+            ProcessRewardAndSaveIfNeeded((int)EFlopwardsStatus.Hit1000);
+            ProcessRewardAndSaveIfNeeded((int)EFlopwardsStatus.Hit2000);
         }
 
         public void HeroGhosted(Level a_level)
         {
-            ProcessRewardAndSaveIfNeeded((int)EbFlopwards.EbGhost10);
+            ProcessRewardAndSaveIfNeeded((int)EFlopwardsStatus.Ghost10);
             if (a_level.CurrentCheckpointIsAPoolOne())
-                ProcessRewardAndSaveIfNeeded((int)EbFlopwards.EbGhostPool);
+                ProcessRewardAndSaveIfNeeded((int)EFlopwardsStatus.GhostPool);
             else if (a_level.CurrentCheckpointIsTheLastOne())
-                ProcessRewardAndSaveIfNeeded((int)EbFlopwards.EbSoClose);
+                ProcessRewardAndSaveIfNeeded((int)EFlopwardsStatus.SoClose);
         }
 
         public void PauseQuitGameplay()
         {
-            ProcessRewardAndSaveIfNeeded((int)EbFlopwards.EbRageQuit10);
+            ProcessRewardAndSaveIfNeeded((int)EFlopwardsStatus.RageQuit10);
         }
     }
 }

@@ -56,8 +56,8 @@ namespace TempleDeath.Tests
             BBFlopwards flopwards = GamerProgression.ms_gamerProgression.Flopwards;
             IntClass[] counters = { flopwards.Hit100, flopwards.Hit500, flopwards.Hit1000, flopwards.Hit2000, flopwards.RageQuit10 };
             int[] saved = counters.Select(c => c.MyInt).ToArray();
-            BaseRewardItem hit100 = Item(TempleDeathSingleton.FlopwardsManager, (int)EbFlopwards.EbHit100);
-            BaseRewardItem rageQuit = Item(TempleDeathSingleton.FlopwardsManager, (int)EbFlopwards.EbRageQuit10);
+            BaseRewardItem hit100 = Item(TempleDeathSingleton.FlopwardsManager, (int)EFlopwardsStatus.Hit100);
+            BaseRewardItem rageQuit = Item(TempleDeathSingleton.FlopwardsManager, (int)EFlopwardsStatus.RageQuit10);
             flopwards.Hit100.MyInt = 98;
             flopwards.RageQuit10.MyInt = 9;
             try
