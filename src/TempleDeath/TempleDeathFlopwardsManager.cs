@@ -15,7 +15,7 @@ namespace TempleDeath
 
         public override void Initialize(ScreenManager a_screenManager, ContentManager a_content)
         {
-            m_rewardsArray = new BaseRewardItem[8];
+            m_rewardsArray = new BaseRewardItem[(int)EFlopwardsStatus.Count];
             m_msgBackground = a_content.Load<Texture2D>("Menu/endDemoMenuTex");
             m_fontScale = 0.5f;
 
