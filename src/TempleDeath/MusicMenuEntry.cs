@@ -10,7 +10,7 @@ namespace TempleDeath
         public MusicMenuEntry(SpriteFont a_font, int a_entryPadding)
             : base(GetText(), a_font, a_entryPadding)
         {
-            Selected += StartGameMenuEntrySelected;
+            Selected += MusicMenuEntrySelected;
         }
 
         private static String GetText()
@@ -34,7 +34,7 @@ namespace TempleDeath
             }
         }
 
-        void StartGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
+        void MusicMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             if (CurrentVolume == VolumeStates.Off)
                 CurrentVolume = VolumeStates.On;
