@@ -72,13 +72,13 @@ sealed class DebugMenuScreen : MenuScreen
             MenuEntryIcon iconException = new MenuEntryIcon(
                                             Content.Load<Texture2D>(StringResources.DecodeString(-481204305)),
                                             Content.Load<Texture2D>(StringResources.DecodeString(-481212640)));
-            iconException.Selected += dynamicMenu;
+            iconException.Selected += onExceptionInfos;
 
             MenuEntries.Add(iconException);
         }
     }
 
-    void dynamicMenu(object sender, PlayerIndexEventArgs e)
+    void onExceptionInfos(object sender, PlayerIndexEventArgs e)
     {
         ScreenManager.AddScreen(new ExceptionInfosScreen(0.3f), e.PlayerIndex);
     }
