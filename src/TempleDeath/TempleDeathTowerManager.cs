@@ -42,8 +42,8 @@ namespace TempleDeath
         {
             if (m_returnWay)
             {
-                m_firstSpring.LocalPosition = new Vector2((float)(2.0f * m_towerRect.Width / 3.0f), m_towerRect.Height - m_height - (26 * m_height));
-                m_secondSpring.LocalPosition = new Vector2((float)(m_towerRect.Width / 6.0f), m_towerRect.Height - 3 * m_height - (26 * m_height));
+                m_firstSpring.LocalPosition = new Vector2(2.0f * m_towerRect.Width / 3.0f, m_towerRect.Height - m_height - (26 * m_height));
+                m_secondSpring.LocalPosition = new Vector2(m_towerRect.Width / 6.0f, m_towerRect.Height - 3 * m_height - (26 * m_height));
             }
             else
             {
