@@ -33,12 +33,10 @@ namespace TempleDeath
             playGameMenuEntry.FontScale = 0.5f;
             playGameMenuEntry.SelectedColor = Color.White;
 
-            String title = "HighScores";
-
             MenuEntryIconWithText leaderBoardMenuEntry = new MenuEntryIconWithText(
                 Content.Load<Texture2D>("Menu/Icons/podium2"),
                 Content.Load<Texture2D>("Menu/Squares/blackBallonsquare"),
-                title, Content.Load<SpriteFont>("Fonts/MenuEntryFont"),
+                "HighScores", Content.Load<SpriteFont>("Fonts/MenuEntryFont"),
                 TempleDeathLayoutPositions.IconTextPos);
             leaderBoardMenuEntry.TextOnlyIfSelected = true;
             leaderBoardMenuEntry.FontScale = 0.5f;
