@@ -35,13 +35,13 @@ sealed class SettingsMenuScreen : MenuScreen
                                 22);
         MenuEntries.Add(musicMenuEntry);
 
-        MenuEntryText playText = new MenuEntryText(
+        MenuEntryText controlsText = new MenuEntryText(
                                     StringResources.DecodeString(-481208508), 
                                     Content.Load<SpriteFont>(StringResources.DecodeString(-481213283)),
                                     22);
         
-        playText.Selected += ShowControl;
-        MenuEntries.Add(playText);
+        controlsText.Selected += ShowControl;
+        MenuEntries.Add(controlsText);
     }
 
     void ShowControl(object sender, PlayerIndexEventArgs e)
