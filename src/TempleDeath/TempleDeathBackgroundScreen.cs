@@ -15,7 +15,7 @@ namespace TempleDeath
 
         TextureEmitorFX m_emitorCharms0;
 
-        Texture2D m_backGround2;
+        Texture2D m_backGroundDark;
 
         Texture2D m_charmTex;
         TextureEmitorFX m_emitorCharms;
@@ -33,7 +33,7 @@ namespace TempleDeath
                 content = new ContentManager(ScreenManager.Game.Services, "Content");
 
             backgroundTexture = content.Load<Texture2D>("MenuBackGroundTemple");
-            m_backGround2 = content.Load<Texture2D>("Menu/MenuBackGroundDark");
+            m_backGroundDark = content.Load<Texture2D>("Menu/MenuBackGroundDark");
             m_charmTex = content.Load<Texture2D>("Menu/Charm1b");
             Texture2D charmTex2 = content.Load<Texture2D>("Menu/Charm2");
 
@@ -81,7 +81,7 @@ namespace TempleDeath
 
             m_emitorCharms.Draw(color, spriteBatch);
 
-            spriteBatch.ScaledDraw(m_backGround2, new Vector2(640, 365), null, color, 0f, new Vector2(m_backGround2.Width * .5f, 0), Vector2.One, SpriteEffects.FlipHorizontally, 0f);
+            spriteBatch.ScaledDraw(m_backGroundDark, new Vector2(640, 365), null, color, 0f, new Vector2(m_backGroundDark.Width * .5f, 0), Vector2.One, SpriteEffects.FlipHorizontally, 0f);
 
             DrawVersionNumber(spriteBatch, Assembly.GetExecutingAssembly(),
                 new Vector2(720, 255), new Color(86, 55, 95),
