@@ -71,7 +71,7 @@ sealed partial class RewardScreen : MenuScreen
         spriteBatch.ScaledDraw(backgroundImage, new Rectangle(0, 0, backgroundImage.Width, backgroundImage.Height), bkgColorForEverything);
 
         Color fontColor = Helper.FadeColor(Color.White, fade);
-        Color fontColor2 = Helper.FadeColor(Color.LightGray, fade);
+        Color descriptionColor = Helper.FadeColor(Color.LightGray, fade);
         Color titleColor = Helper.FadeColor(Color.DarkRed, fade);
 
         float fontScale = 0.5f;
@@ -84,56 +84,56 @@ sealed partial class RewardScreen : MenuScreen
                             new Vector2(190, 275), fontColor,
                             0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
         spriteBatch.ScaledDrawString(font, rewardDescription1,
-                                new Vector2(200, 300), fontColor2,
+                                new Vector2(200, 300), descriptionColor,
                                 0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
 
         spriteBatch.ScaledDrawString(font, rewardTitle2,
                             new Vector2(440, 275), fontColor,
                             0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
         spriteBatch.ScaledDrawString(font, rewardDescription2,
-                                new Vector2(450, 300), fontColor2,
+                                new Vector2(450, 300), descriptionColor,
                                 0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
 
         spriteBatch.ScaledDrawString(font, rewardTitle3,
                             new Vector2(690, 275), fontColor,
                             0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
         spriteBatch.ScaledDrawString(font, rewardDescription3,
-                                new Vector2(700, 300), fontColor2,
+                                new Vector2(700, 300), descriptionColor,
                                 0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
 
         spriteBatch.ScaledDrawString(font, rewardTitle4,
                             new Vector2(940, 275), fontColor,
                             0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
         spriteBatch.ScaledDrawString(font, rewardDescription4,
-                                new Vector2(950, 300), fontColor2,
+                                new Vector2(950, 300), descriptionColor,
                                 0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
 
         spriteBatch.ScaledDrawString(font, rewardTitle6,
                             new Vector2(190, 540), fontColor,
                             0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
         spriteBatch.ScaledDrawString(font, rewardDescription6,
-                                new Vector2(200, 565), fontColor2,
+                                new Vector2(200, 565), descriptionColor,
                                 0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
 
         spriteBatch.ScaledDrawString(font, rewardTitle8,
                             new Vector2(440, 540), fontColor,
                             0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
         spriteBatch.ScaledDrawString(font, rewardDescription8,
-                                new Vector2(450, 565), fontColor2,
+                                new Vector2(450, 565), descriptionColor,
                                 0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
 
         spriteBatch.ScaledDrawString(font, rewardTitle5,
                             new Vector2(690, 540), fontColor,
                             0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
         spriteBatch.ScaledDrawString(font, rewardDescription5,
-                                new Vector2(700, 565), fontColor2,
+                                new Vector2(700, 565), descriptionColor,
                                 0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
 
         spriteBatch.ScaledDrawString(font, rewardTitle7,
                             new Vector2(940, 540), fontColor,
                             0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
         spriteBatch.ScaledDrawString(font, rewardDescription7,
-                                new Vector2(950, 565), fontColor2,
+                                new Vector2(950, 565), descriptionColor,
                                 0, Vector2.Zero, fontScale, SpriteEffects.None, 0);
 
         TempleDeathSingleton.FlopwardsManager.DrawInRewardScreen();
