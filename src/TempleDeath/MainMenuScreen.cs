@@ -10,12 +10,12 @@ namespace TempleDeath
 {
     public class MainMenuScreen : BuyGameMenuScreen
     {
-        bool m_firstUpdate;
+        bool m_firstUpdateDone;
 
         public MainMenuScreen(IMenuEntriesLayouter a_layouter)
             : base(a_layouter)
         {
-            m_firstUpdate = false;
+            m_firstUpdateDone = false;
             PlatformanceBaseAudio.Instance.StopMusic();
         }
 
@@ -156,10 +156,10 @@ namespace TempleDeath
         {
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 
-            if (!m_firstUpdate)
+            if (!m_firstUpdateDone)
             {
                 BaseAudio.Instance.PlayMusic((int)EAudioTitleGame.MainMenu);
-                m_firstUpdate = true;
+                m_firstUpdateDone = true;
             }
         }
     }
