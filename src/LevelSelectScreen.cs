@@ -12,7 +12,7 @@ using TempleDeath;
 sealed class LevelMenuScreen : MenuScreen
 {
     Hero m_hero;
-    EGamerLevel m_boardChosen;
+    EGamerLevel m_gamerLevel;
     int hour;
     int minute;
 
@@ -23,7 +23,7 @@ sealed class LevelMenuScreen : MenuScreen
         : base(layouter)
     {
         m_hero = hero;
-        m_boardChosen = gamerLevel;
+        m_gamerLevel = gamerLevel;
         Time.Get(out hour, out minute);
     }
 
@@ -34,14 +34,14 @@ sealed class LevelMenuScreen : MenuScreen
     {
         base.LoadContent();
 
-        MenuEntryIcon startLevelText = new MenuEntryIcon(
+        MenuEntryIcon startLevelEntry = new MenuEntryIcon(
                         Content.Load<Texture2D>(StringResources.DecodeString(-481206581)),
                         Content.Load<Texture2D>(StringResources.DecodeString(-481212640)));
 
-        startLevelText.Selected += onStartLevel;
-        startLevelText.IsPulsing = true;
+        startLevelEntry.Selected += onStartLevel;
+        startLevelEntry.IsPulsing = true;
         
-        MenuEntries.Add(startLevelText);
+        MenuEntries.Add(startLevelEntry);
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ sealed class LevelMenuScreen : MenuScreen
     void onStartLevel(object sender, PlayerIndexEventArgs e)
     {
         LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, string.Empty, StringResources.DecodeString(-481213283),
-                           new GameplayScreen(m_boardChosen));
+                           new GameplayScreen(m_gamerLevel));
     }
 
     protected override void OnCancel(PlayerIndex playerIndex)
