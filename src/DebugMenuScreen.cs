@@ -62,10 +62,10 @@ sealed class DebugMenuScreen : MenuScreen
         iconAnimation.InterpolationType = Animation.Interpolation.QUADRATIC_OUT;
         iconAnimation.Play();
 
-        dynamicMenu();
+        addExceptionInfosEntry();
     }
 
-    void dynamicMenu()
+    void addExceptionInfosEntry()
     {
         if (ExceptionHandler.StoreExceptionInfos == true)
         {
@@ -104,7 +104,7 @@ sealed class DebugMenuScreen : MenuScreen
             {   //we want to start storing exceptions so we can show it on the exception screen
                 ExceptionHandler.StoreExceptionInfos = true;
 
-                dynamicMenu();
+                addExceptionInfosEntry();
             }
             #endregion
         }
