@@ -44,8 +44,8 @@ namespace Base
 
             // Text positions are cut to whole pixels: with a ratio of 1.5, X 101 becomes 151.5 and
             // is truncated to 151.
-            position.X = (int)((float)position.X * x);
-            position.Y = (int)((float)position.Y * y);
+            position.X = (int)(position.X * x);
+            position.Y = (int)(position.Y * y);
 
             base.DrawString(spriteFont, text, position, color, 0f, Vector2.Zero, new Vector2(x, y), SpriteEffects.None, 0);
         }
@@ -55,8 +55,8 @@ namespace Base
             float x = Helper.GetWidthResolutionRatio(base.GraphicsDevice.Viewport);
             float y = Helper.GetHeightResolutionRatio(base.GraphicsDevice.Viewport);
 
-            position.X = (int)((float)position.X * x);
-            position.Y = (int)((float)position.Y * y);
+            position.X = (int)(position.X * x);
+            position.Y = (int)(position.Y * y);
             // The origin is in the text's own space, where the scale below applies to it too.
 
             base.DrawString(spriteFont, text, position, color, rotation, origin, new Vector2(scale * x, scale * y), effects, layerDepth);
