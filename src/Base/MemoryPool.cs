@@ -59,7 +59,7 @@ namespace Base
         {
             // An index of -1 marks a struct that does not refer to a slot, and null is returned
             // for it.
-            if (a_pooledStruct.PoolIndex == -1 || a_pooledStruct.ObjectIndex == -1)
+            if (a_pooledStruct.PoolIndex == PooledStruct.mc_notUsed || a_pooledStruct.ObjectIndex == PooledStruct.mc_notUsed)
             {
                 return null;
             }
