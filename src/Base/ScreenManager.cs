@@ -102,7 +102,7 @@ namespace Base
         /// True until the first Draw, which shows the splash, waits, and then clears this so the
         /// splash never repeats.
         /// </summary>
-        bool m_splashScreenDisplayed = true;
+        bool m_splashScreenPending = true;
 
         //Debug Trace Bool
         bool traceEnabled;
@@ -415,12 +415,12 @@ namespace Base
         {
             // Runs only on the first Draw: the splash, the wait and ForceResourcesToLoad all
             // happen before any screen is drawn.
-            if (m_splashScreenDisplayed)
+            if (m_splashScreenPending)
             {
                 DisplaySplashScreen();
                 SplashScreenSleep();
                 ForceResourcesToLoad();
-                m_splashScreenDisplayed = false;
+                m_splashScreenPending = false;
             }
 
             // Bottom-to-top order makes the topmost screen paint last, over the others; Hidden
