@@ -683,7 +683,7 @@ namespace Base
         /// </summary>
         public bool DeserializeState()
         {
-            bool flag = false;
+            bool deserialized = false;
             ExceptionHandler.TRY_BOOL tryBool = null;
             ExceptionHandler.CATCH ec = null;
 
@@ -701,17 +701,17 @@ namespace Base
                                     BinaryReader reader = new BinaryReader(stream);
                                     string typeString = reader.ReadString();
 
-                                    Type T = Type.GetType(typeString);
+                                    Type screenType = Type.GetType(typeString);
 
                                     // An unresolvable name, such as a renamed type or an
                                     // unloadable assembly, returns false without adding any
                                     // screen.
-                                    if (T == null)
+                                    if (screenType == null)
                                         return false;
 
                                     // Activator needs a public parameterless constructor, and the
                                     // cast throws when the saved type is not a GameplayScreen.
-                                    GameplayScreen screen = (GameplayScreen)Activator.CreateInstance(T);
+                                    GameplayScreen screen = (GameplayScreen)Activator.CreateInstance(screenType);
                                     reader.Close();
                                     AddScreen(screen, PlayerIndex.One);
 
@@ -752,10 +752,10 @@ namespace Base
                             ClearStateFile(isoFile);
                         });
 
-                    flag = ExceptionHandler.TRY_BOOL_CATCH(tryBool, ec, string.Empty);
+                    deserialized = ExceptionHandler.TRY_BOOL_CATCH(tryBool, ec, string.Empty);
                 }
             }
-            return flag;
+            return deserialized;
         }
 
         /// <summary>
