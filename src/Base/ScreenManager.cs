@@ -650,14 +650,14 @@ namespace Base
                 }
 
                 //Create a file for every scene and write the corresponding string in the file containing the list of the scenes that have been serialized
-                int cpt = 0;
+                int fileIndex = 0;
                 foreach (GameScreen screen in screens)
                 {
                     if (screen.IsSerializable)
                     {
-                        // cpt counts only serializable screens, so the numbers stay consecutive
-                        // even when non-serializable screens sit between them.
-                        string fileName = string.Format(@"State\File{0}.dat", cpt);
+                        // fileIndex counts only serializable screens, so the numbers stay
+                        // consecutive even when non-serializable screens sit between them.
+                        string fileName = string.Format(@"State\File{0}.dat", fileIndex);
                         IsolatedStorageFileStream str = isoFile.CreateFile(fileName);
                         try
                         {
@@ -668,7 +668,7 @@ namespace Base
                             if(str!=null)
                                 str.Close();
                         }
-                        cpt++;
+                        fileIndex++;
                     }
                 }
             }
