@@ -12,12 +12,12 @@ namespace Base
     public static class Time
     {
         //time is saved in ticks (10000 ticks = 1 ms)
-        static long f_ticksSinceStart;
+        static long f_spanStartTicks;
         static long f_totalPlayedTime = 0; //in Ticks
         public static void Set(long a_totalPlayedTime)
         {
             f_totalPlayedTime = a_totalPlayedTime;
-            f_ticksSinceStart = DateTime.Now.Ticks;
+            f_spanStartTicks = DateTime.Now.Ticks;
         }
         public static void Reset()
         {
@@ -25,16 +25,16 @@ namespace Base
         }
         public static void Pause()
         {
-            if (f_ticksSinceStart != -1)
+            if (f_spanStartTicks != -1)
             {
-                f_totalPlayedTime += DateTime.Now.Ticks - f_ticksSinceStart;
-                f_ticksSinceStart = -1;
+                f_totalPlayedTime += DateTime.Now.Ticks - f_spanStartTicks;
+                f_spanStartTicks = -1;
             }
         }
         public static void Resume()
         {
             // Starts a new span without adding the current one, so it belongs after Pause.
-            f_ticksSinceStart = DateTime.Now.Ticks;
+            f_spanStartTicks = DateTime.Now.Ticks;
         }
         public static void Get(out int a_nbMinutes, out int a_nbSeconds)
         {
@@ -46,7 +46,7 @@ namespace Base
         public static void Get(out int a_nbHours, out int a_nbMinutes, out int a_nbSeconds)
         {
             //Update f_totalPlayedTime
-            bool iRunning = f_ticksSinceStart != -1;
+            bool iRunning = f_spanStartTicks != -1;
             Pause();
             // Pause then Resume folds the running span into the total first; a paused clock stays
             // paused. Example: 3725 seconds gives 1 h, 2 min, 5 s.
