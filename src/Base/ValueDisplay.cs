@@ -3,7 +3,7 @@
  * Add either starts a new value in the current slot or sums into it while that slot's time
  * remains, UpdateTime counts every slot down, and Draw renders the live slots. Once the current
  * slot stops accumulating, Draw moves on to the next slot so later values appear elsewhere.
- * f_isDisplaying records whether Add ran since the last Draw.
+ * f_addedSinceLastDraw records whether Add ran since the last Draw.
  */
 using System;
 using Microsoft.Xna.Framework;
@@ -40,7 +40,7 @@ namespace Base
 
 		float f_extraAccumulatingTimeMs;
 
-		bool f_isDisplaying;
+		bool f_addedSinceLastDraw;
 
 		int f_displayRadius;
 		float f_scaleFactor;
@@ -90,7 +90,7 @@ namespace Base
 				f_valuesToDisplay[f_indexToUpdate].Value += a_value;
 			}
 
-			f_isDisplaying = true;
+			f_addedSinceLastDraw = true;
 		}
 		//--------------------------------------------------------------------
 		void GoToNextIndex()
@@ -132,7 +132,7 @@ namespace Base
 				{
 					//If it currently accumulates OR
 					//If it accumulates in the past and just been regenerated
-					if (!f_isDisplaying || f_valuesToDisplay[i].PendingTime < f_valueDisplayTimeMs)
+					if (!f_addedSinceLastDraw || f_valuesToDisplay[i].PendingTime < f_valueDisplayTimeMs)
 					{
 						//Reset Clock if it totally finishes its accumulations
 						if (f_valuesToDisplay[i].PendingTime > f_valueDisplayTimeMs)
@@ -148,7 +148,7 @@ namespace Base
 				GoToNextIndex();
 
 			// Clearing this flag lets the next Draw see whether Add was called in between.
-			f_isDisplaying = false;
+			f_addedSinceLastDraw = false;
 		}
 
 		public void DrawValue(int i, DisplayWindow a_displayWindow, SpriteBatch a_spriteBatch, SpriteFont a_font, Color a_colorToDisplay, Point a_position, string a_unityStr)
