@@ -14,11 +14,11 @@ namespace Base
         protected int[] m_objectPoolSizeArray;
         protected int[] m_objectPoolIndexArray;
 
-        public MemoryPool(int a_objectNumber)
+        public MemoryPool(int a_poolCount)
         {
-            m_objectArray = new MemoryPoolStruct[a_objectNumber][];
-            m_objectPoolSizeArray = new int[a_objectNumber];
-            m_objectPoolIndexArray = new int[a_objectNumber];
+            m_objectArray = new MemoryPoolStruct[a_poolCount][];
+            m_objectPoolSizeArray = new int[a_poolCount];
+            m_objectPoolIndexArray = new int[a_poolCount];
         }
 
         public virtual object GetLockObject(int a_poolIndex)
