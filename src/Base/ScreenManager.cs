@@ -477,8 +477,8 @@ namespace Base
 
             Vector2 v = new Vector2(x, y);
 
-            bool b = (Network.Instance != null);
-            spriteBatch.DrawString(Font, "--NetworkInfos-- Network instance NOT NULL : " + b.ToString(), v, Color.AntiqueWhite, 0.0f, Vector2.Zero, 0.5f, SpriteEffects.None, 0.5f);
+            bool hasNetworkInstance = (Network.Instance != null);
+            spriteBatch.DrawString(Font, "--NetworkInfos-- Network instance NOT NULL : " + hasNetworkInstance.ToString(), v, Color.AntiqueWhite, 0.0f, Vector2.Zero, 0.5f, SpriteEffects.None, 0.5f);
             v.Y += yInc;
 
             string s = "Connection : ";
@@ -501,12 +501,12 @@ namespace Base
 
             // Every gamertag is followed by a comma and a space, so players A and B print as "A,
             // B, ".
-            string s2 = string.Empty;
+            string participantNames = string.Empty;
 
-            foreach (string r in ms_participantList)
-                s2 += r + ", ";
+            foreach (string participant in ms_participantList)
+                participantNames += participant + ", ";
 
-            spriteBatch.DrawString(Font, "Session participants->" + s2, v, Color.AntiqueWhite, 0.0f, Vector2.Zero, 0.5f, SpriteEffects.None, 0.5f);
+            spriteBatch.DrawString(Font, "Session participants->" + participantNames, v, Color.AntiqueWhite, 0.0f, Vector2.Zero, 0.5f, SpriteEffects.None, 0.5f);
             v.Y += yInc;
 
 			spriteBatch.DrawString(Font, "Time now :" + DateTime.Now.ToString(), v, Color.AntiqueWhite, 0.0f, Vector2.Zero, 0.5f, SpriteEffects.None, 0.5f);
