@@ -153,7 +153,6 @@ namespace Base
         {
             base.Draw(gameTime);
 
-            GraphicsDevice graphics = ScreenManager.GraphicsDevice;
             SmartSpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
             spriteBatch.Begin();
