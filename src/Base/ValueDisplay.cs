@@ -113,7 +113,7 @@ namespace Base
 				}
 			}
 		}
-		public void Draw(DisplayWindow a_displayWindow, SpriteBatch a_spriteBatch, SpriteFont a_font, Color a_colorToDisplay, Point a_position, string a_unityStr)
+		public void Draw(DisplayWindow a_displayWindow, SpriteBatch a_spriteBatch, SpriteFont a_font, Color a_colorToDisplay, Point a_position, string a_unitStr)
 		{
 			bool gotPrevValidIndex = false;
 
@@ -125,7 +125,7 @@ namespace Base
 				// the fade starts full, and the index moves on.
 				if (i != f_indexToUpdate)
 				{
-					DrawValue(i, a_displayWindow, a_spriteBatch, a_font, a_colorToDisplay, a_position, a_unityStr);
+					DrawValue(i, a_displayWindow, a_spriteBatch, a_font, a_colorToDisplay, a_position, a_unitStr);
 				}
 				//It's the value to update, which is being displayed
 				else if (f_valuesToDisplay[i].PendingTime > 0)
@@ -138,7 +138,7 @@ namespace Base
 						if (f_valuesToDisplay[i].PendingTime > f_valueDisplayTimeMs)
 							f_valuesToDisplay[i].PendingTime = f_valueDisplayTimeMs;
 
-						DrawValue(i, a_displayWindow, a_spriteBatch, a_font, a_colorToDisplay, a_position, a_unityStr);
+						DrawValue(i, a_displayWindow, a_spriteBatch, a_font, a_colorToDisplay, a_position, a_unitStr);
 						gotPrevValidIndex = true;
 					}
 				}
@@ -151,7 +151,7 @@ namespace Base
 			f_addedSinceLastDraw = false;
 		}
 
-		public void DrawValue(int i, DisplayWindow a_displayWindow, SpriteBatch a_spriteBatch, SpriteFont a_font, Color a_colorToDisplay, Point a_position, string a_unityStr)
+		public void DrawValue(int i, DisplayWindow a_displayWindow, SpriteBatch a_spriteBatch, SpriteFont a_font, Color a_colorToDisplay, Point a_position, string a_unitStr)
 		{
 			if (f_valuesToDisplay[i].PendingTime > 0)
 			{
@@ -179,7 +179,7 @@ namespace Base
 				// Rises 0.03 pixel per elapsed millisecond, e.g. 30 pixels after one second.
 				float deltaSlide = (f_valueDisplayTimeMs - t) * SPEED;
 
-				a_spriteBatch.DrawString(a_font, value.ToString() + a_unityStr, new Vector2(placeRect.X, placeRect.Y - deltaSlide),
+				a_spriteBatch.DrawString(a_font, value.ToString() + a_unitStr, new Vector2(placeRect.X, placeRect.Y - deltaSlide),
 					 a_colorToDisplay, 0.0f, Vector2.Zero, scale, SpriteEffects.None, 0);
 			}
 		}
