@@ -115,7 +115,7 @@ namespace Base
 		}
 		public void Draw(DisplayWindow a_displayWindow, SpriteBatch a_spriteBatch, SpriteFont a_font, Color a_colorToDisplay, Point a_position, string a_unitStr)
 		{
-			bool gotPrevValidIndex = false;
+			bool currentSlotShown = false;
 
 			//Display all values
 			for (int i = 0; i < f_nbValues; ++i)
@@ -139,12 +139,12 @@ namespace Base
 							f_valuesToDisplay[i].PendingTime = f_valueDisplayTimeMs;
 
 						DrawValue(i, a_displayWindow, a_spriteBatch, a_font, a_colorToDisplay, a_position, a_unitStr);
-						gotPrevValidIndex = true;
+						currentSlotShown = true;
 					}
 				}
 			}
 
-			if (gotPrevValidIndex)
+			if (currentSlotShown)
 				GoToNextIndex();
 
 			// Clearing this flag lets the next Draw see whether Add was called in between.
