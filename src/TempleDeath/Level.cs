@@ -39,18 +39,18 @@ namespace TempleDeath
         private CheckPoint doorPadCheckPoint_m;
         private CheckPoint poolDoorCheckPoint_m;
         private CheckPoint circusCheckPoint_m;
-        private bool levelFlag_m;
+        private bool boardThrownBefore_m;
 
         private CheckPointManager checkPointManager;
         private Ghost ghost;
         private RefinedCollisionActor contactActor;
         private LinearPositionUpdater loopPositionUpdater;
-        private bool isInitiallyActive;
+        private bool boardRunning;
         private GravityPositionUpdater firstGravityUpdater;
         private BulletChaser firstBulletChaser;
         private GravityPositionUpdater secondGravityUpdater;
         private BulletChaser secondBulletChaser;
-        private Platform unusedPlatform;
+        private Platform forsterBoard;
         private Platform hiddenPlatform;
         private BulletChaser firstChaserBullet;
         private BulletChaser secondChaserBullet;
@@ -588,7 +588,7 @@ namespace TempleDeath
 			// up
 			loopPositionUpdater = new LinearPositionUpdater(new Vector2(1130, 200), boardCoef*200,
 				new Vector2(1130, 200), new Vector2(530, 200), false); 
-			isInitiallyActive = false;
+			boardRunning = false;
 
             // went up
 			firstGravityUpdater = new GravityPositionUpdater(boardThrowStart, firstThrowSpeed, 9, 
@@ -605,7 +605,7 @@ namespace TempleDeath
             Trigger trigger = new Trigger(new Trigger.Condition(is_forster_in_down_left_position), new Trigger.Action(go_forster_to_the_up));
 			loopPositionUpdater.LoopTrigger = trigger;
 
-			unusedPlatform = null;
+			forsterBoard = null;
 
 			ContactTrigger forsterBoardContactTrigger = new ContactTrigger(new Trigger.Condition(is_forster_board_reachable), new Trigger.Action(go_on_forster_board));
 

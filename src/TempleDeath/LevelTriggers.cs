@@ -18,38 +18,38 @@ namespace TempleDeath
         // the board runs once it has been called, and is thrown off at the end of its run
         bool is_forster_in_down_left_position()
         {
-            return isInitiallyActive;
+            return boardRunning;
         }
 
         // the board leaves its run upwards: the first time on the "went up" curve, then on the "went down" one
         void go_forster_to_the_up()
         {
-            isInitiallyActive = false;
-            GravityPositionUpdater curve = levelFlag_m ? secondGravityUpdater : firstGravityUpdater;
+            boardRunning = false;
+            GravityPositionUpdater curve = boardThrownBefore_m ? secondGravityUpdater : firstGravityUpdater;
             curve.Position = boardThrowStart;
-            curve.Speed = levelFlag_m ? secondThrowSpeed : firstThrowSpeed;
-            unusedPlatform.PositionUpdater = curve;
-            levelFlag_m = true;
+            curve.Speed = boardThrownBefore_m ? secondThrowSpeed : firstThrowSpeed;
+            forsterBoard.PositionUpdater = curve;
+            boardThrownBefore_m = true;
         }
 
         // the board can be called when no board is running
         bool is_forster_board_reachable()
         {
-            return isInitiallyActive == false;
+            return boardRunning == false;
         }
 
         // a forster board comes along the conveyor to carry the hero left; the one thrown before goes
         void go_on_forster_board()
         {
-            isInitiallyActive = true;
-            if (unusedPlatform != null)
+            boardRunning = true;
+            if (forsterBoard != null)
             {
-                unusedPlatform.RemoveFromCluster();
-                NearDynamicObjects.Remove(unusedPlatform);
+                forsterBoard.RemoveFromCluster();
+                NearDynamicObjects.Remove(forsterBoard);
             }
-            unusedPlatform = new Platform(screenManager_m.Content, StringResources.DecodeString(-481200490), StringResources.DecodeString(-481201817), globalClusterSet_m, CurrentHero);
-            unusedPlatform.PositionUpdater = loopPositionUpdater;
-            NearDynamicObjects.Add(unusedPlatform);
+            forsterBoard = new Platform(screenManager_m.Content, StringResources.DecodeString(-481200490), StringResources.DecodeString(-481201817), globalClusterSet_m, CurrentHero);
+            forsterBoard.PositionUpdater = loopPositionUpdater;
+            NearDynamicObjects.Add(forsterBoard);
         }
         #endregion
 
