@@ -545,21 +545,21 @@ namespace TempleDeath
 
 			//-------------------------
 			// platform with GM1 and door
-			float forsterSpeedCoef = 110;
-			float platformSpeedCoef = 150;
-			ComputeParamAccordingToLevel(ref forsterSpeedCoef, 100, 105, 110);
-			ComputeParamAccordingToLevel(ref platformSpeedCoef, 153, 150, 150);
+			float forsterTopY = 110;
+			float forsterBottomY = 150;
+			ComputeParamAccordingToLevel(ref forsterTopY, 100, 105, 110);
+			ComputeParamAccordingToLevel(ref forsterBottomY, 153, 150, 150);
 
-			float forsterHighestHeight = 40;
-			ComputeParamAccordingToLevel(ref forsterHighestHeight, 20, forsterHighestHeight, forsterHighestHeight);
+			float forsterSpeed = 40;
+			ComputeParamAccordingToLevel(ref forsterSpeed, 20, forsterSpeed, forsterSpeed);
 
             //-------------------------
             // forsters
 			Platform forster_m = new Platform(content,
 				StringResources.DecodeString(-481200490), StringResources.DecodeString(-481201817), globalClusterSet_m, this.CurrentHero);
 
-			LinearPositionUpdater platformPositionUpdater = new LinearPositionUpdater(new Vector2(1080, 115), forsterHighestHeight,
-				new Vector2(1080, platformSpeedCoef), new Vector2(1080, forsterSpeedCoef), true);
+			LinearPositionUpdater platformPositionUpdater = new LinearPositionUpdater(new Vector2(1080, 115), forsterSpeed,
+				new Vector2(1080, forsterBottomY), new Vector2(1080, forsterTopY), true);
 			forster_m.PositionUpdater = platformPositionUpdater;
 			NearDynamicObjects.Add(forster_m);
 
