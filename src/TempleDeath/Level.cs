@@ -1152,13 +1152,13 @@ namespace TempleDeath
 			// tower
 
 			Rectangle level4Rectangle = new Rectangle(130, 190, 78, 460);
-			int towerSpringMode = 16;
-			ComputeParamAccordingToLevel(ref towerSpringMode, 16, 16, 16);
+			int towerSpringHeight = 16;
+			ComputeParamAccordingToLevel(ref towerSpringHeight, 16, 16, 16);
 			float towerSpringCoef = 1.1f;
 			ComputeParamAccordingToLevel(ref towerSpringCoef, 1.55f, 1.5f, 1.45f);
 
-			float towerAccelerationCoef = 0;
-			ComputeParamAccordingToLevel(ref towerAccelerationCoef, 16, 16, 16);
+			float towerSpringSeparation = 0;
+			ComputeParamAccordingToLevel(ref towerSpringSeparation, 16, 16, 16);
 
 			TowerSpring towerSpring_m = null;
 			TowerSpring towerSpring2_m = null;
@@ -1193,10 +1193,10 @@ namespace TempleDeath
 			towerBullet.LocalPosition = new Vector2(222, 560);
 
 			towerManager = new TempleDeathTowerManager(content, 
-				globalClusterSet_m, this.CurrentHero, level4Rectangle, towerSpringMode, 
+				globalClusterSet_m, this.CurrentHero, level4Rectangle, towerSpringHeight, 
 				CurrentHero.JumpSpeed,
 				towerSpring_m, towerSpring2_m, towerBullet_m,
-				towerAccelerationCoef); 
+				towerSpringSeparation); 
 
 			towerBullet.m_towerManager = towerManager;
 			towerSpring_m.m_towerManager = towerManager;
