@@ -43,7 +43,7 @@ namespace TempleDeath
 
         private CheckPointManager checkPointManager;
         private Ghost ghost;
-        private RefinedCollisionActor contactActor;
+        private RefinedCollisionActor magmaActor;
         private LinearPositionUpdater loopPositionUpdater;
         private bool boardRunning;
         private GravityPositionUpdater firstGravityUpdater;
@@ -67,7 +67,7 @@ namespace TempleDeath
         private LinearPositionUpdater springPositionUpdater;
         private Platform slidingPlatform;
         private Spring launchSpring;
-        private PreTowerBullet towerBullet;
+        private PreTowerBullet preTowerBullet;
         private TempleDeathTowerManager towerManager;
         private Platform towerPlatform;
         private float mirrorSpeed;
@@ -224,17 +224,17 @@ namespace TempleDeath
 
 			//------------------------------------
 			// ground magma when fall
-			contactActor = new RefinedCollisionActor(content, StringResources.DecodeString(-481203616), StringResources.DecodeString(-481203635), globalClusterSet_m, this.CurrentHero, false);
+			magmaActor = new RefinedCollisionActor(content, StringResources.DecodeString(-481203616), StringResources.DecodeString(-481203635), globalClusterSet_m, this.CurrentHero, false);
 
-			contactActor.LocalPosition = new Vector2(724, 229);
+			magmaActor.LocalPosition = new Vector2(724, 229);
 			String[] magmaTextureStringArray;
 			magmaTextureStringArray = new String[]{
                 StringResources.DecodeString(-481203616), 
                 StringResources.DecodeString(-481203688)};
 			LinearTextureUpdater magmaTextureUpdater = new LinearTextureUpdater(content, magmaTextureStringArray, 300, 2);
-			contactActor.TextureUpdater = magmaTextureUpdater;
+			magmaActor.TextureUpdater = magmaTextureUpdater;
 
-			NearDynamicObjects.Add(contactActor);
+			NearDynamicObjects.Add(magmaActor);
 
             //-------------------------------------
             // collide grid
@@ -1188,9 +1188,9 @@ namespace TempleDeath
 			TowerBullet towerBullet_m = new TowerBullet(content, StringResources.DecodeString(-481200060), StringResources.DecodeString(-481200060), 
 				globalClusterSet_m, this.CurrentHero);
 
-			towerBullet = new PreTowerBullet(content, StringResources.DecodeString(-481203069), StringResources.DecodeString(-481201864), 
+			preTowerBullet = new PreTowerBullet(content, StringResources.DecodeString(-481203069), StringResources.DecodeString(-481201864), 
 				globalClusterSet_m, CurrentHero);
-			towerBullet.LocalPosition = new Vector2(222, 560);
+			preTowerBullet.LocalPosition = new Vector2(222, 560);
 
 			towerManager = new TempleDeathTowerManager(content, 
 				globalClusterSet_m, this.CurrentHero, level4Rectangle, towerSpringHeight, 
@@ -1198,7 +1198,7 @@ namespace TempleDeath
 				towerSpring_m, towerSpring2_m, towerBullet_m,
 				towerSpringSeparation); 
 
-			towerBullet.m_towerManager = towerManager;
+			preTowerBullet.m_towerManager = towerManager;
 			towerSpring_m.m_towerManager = towerManager;
 			towerSpring2_m.m_towerManager = towerManager;
 			towerBullet_m.m_towerManager = towerManager;
@@ -1660,7 +1660,7 @@ namespace TempleDeath
 				}
 
 			ContactTrigger magmaContactTrigger = new ContactTrigger(null, new Trigger.Action(on_magma_contact));
-			((Collidable)contactActor).CurrentContactTrigger = magmaContactTrigger;
+			((Collidable)magmaActor).CurrentContactTrigger = magmaContactTrigger;
 
 			//----------------
 			// start arrow

@@ -102,7 +102,7 @@ namespace TempleDeath
         // the magma burns: back to the active checkpoint
         void on_magma_contact()
         {
-            CurrentHero.HandleHit(contactActor);
+            CurrentHero.HandleHit(magmaActor);
         }
     }
 }
