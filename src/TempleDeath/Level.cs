@@ -614,7 +614,7 @@ namespace TempleDeath
 				globalClusterSet_m, this.CurrentHero);
 			forsterBoardCollider_m.LocalPosition = new Vector2(1134, 118);
 			forsterBoardCollider_m.Drawn = false;
-			((Collidable)forsterBoardCollider_m).CurrentContactTrigger = forsterBoardContactTrigger;
+			forsterBoardCollider_m.CurrentContactTrigger = forsterBoardContactTrigger;
 
 			FarDynamicObjects.Add(forsterBoardCollider_m);
 
@@ -734,7 +734,7 @@ namespace TempleDeath
 			SimpleCollisionActor dimensionCollisionActor = new SimpleCollisionActor(content, StringResources.DecodeString(-481203069), StringResources.DecodeString(-481201864), globalClusterSet_m, CurrentHero);
 			dimensionCollisionActor.LocalPosition = new Vector2(310, 184);
 			dimensionCollisionActor.Drawn = false;
-			((Collidable)dimensionCollisionActor).CurrentContactTrigger = contactTrigger;
+			dimensionCollisionActor.CurrentContactTrigger = contactTrigger;
 			FarDynamicObjects.Add(dimensionCollisionActor); 
 
 			//-------------
@@ -1019,7 +1019,7 @@ namespace TempleDeath
 			
 			contactGoToTheHeadableRotatingPlatforms_m.LocalPosition = new Vector2(328, 472);
 			contactGoToTheHeadableRotatingPlatforms_m.Drawn = false;
-			((Collidable)contactGoToTheHeadableRotatingPlatforms_m).CurrentContactTrigger = downContactTrigger;
+			contactGoToTheHeadableRotatingPlatforms_m.CurrentContactTrigger = downContactTrigger;
 
 			FarDynamicObjects.Add(contactGoToTheHeadableRotatingPlatforms_m);
 
@@ -1261,7 +1261,7 @@ namespace TempleDeath
 			// first platform
 			Platform downContactPlatform1 = new Platform(content, StringResources.DecodeString(-481199191), StringResources.DecodeString(-481199218), globalClusterSet_m, CurrentHero);
 			downContactPlatform1.LocalPosition = new Vector2(318, 166);
-			((Collidable)downContactPlatform1).CurrentContactTrigger = downContactTrigger;
+			downContactPlatform1.CurrentContactTrigger = downContactTrigger;
 			FarDynamicObjects.Add(downContactPlatform1); 
 
 			// second platform
@@ -1269,7 +1269,7 @@ namespace TempleDeath
 
 			Platform downContactPlatform2 = new Platform(content, StringResources.DecodeString(-481199191), StringResources.DecodeString(-481199218), globalClusterSet_m, CurrentHero);
 			downContactPlatform2.LocalPosition = new Vector2(285, 166);
-			((Collidable)downContactPlatform2).CurrentContactTrigger = downContactTrigger;
+			downContactPlatform2.CurrentContactTrigger = downContactTrigger;
 			FarDynamicObjects.Add(downContactPlatform2); 
 
 			//----------------
@@ -1547,7 +1547,7 @@ namespace TempleDeath
 			DownContactTrigger terraceContactTrigger = new DownContactTrigger(null, new Trigger.Action(on_deferred_platform_contact));
 			if (level_m != EGamerLevel.Easy)
 			{
-				((Collidable)terraceDeferredPlatform).CurrentContactTrigger = terraceContactTrigger;
+				terraceDeferredPlatform.CurrentContactTrigger = terraceContactTrigger;
 			}
 			terraceDeferredPlatform.LocalPosition = new Vector2(1040, 382);
 			NearDynamicObjects.Add(terraceDeferredPlatform);
@@ -1660,7 +1660,7 @@ namespace TempleDeath
 				}
 
 			ContactTrigger magmaContactTrigger = new ContactTrigger(null, new Trigger.Action(on_magma_contact));
-			((Collidable)magmaActor).CurrentContactTrigger = magmaContactTrigger;
+			magmaActor.CurrentContactTrigger = magmaContactTrigger;
 
 			//----------------
 			// start arrow
@@ -1670,7 +1670,7 @@ namespace TempleDeath
 				StringResources.DecodeString(-481229957),
 				StringResources.DecodeString(-481230014),
 				StringResources.DecodeString(-481230035)};
-			Vector2 activeCheckPointPosition = ((Movable)checkPointManager.ActiveCheckPoint).LocalPosition;
+			Vector2 activeCheckPointPosition = checkPointManager.ActiveCheckPoint.LocalPosition;
 			HeroStartArrow startArrow = new HeroStartArrow(content, StringResources.DecodeString(-481230704), hero_m, activeCheckPointPosition);
 			LinearTextureUpdater startArrowTextureUpdater = new LinearTextureUpdater(content, startArrowTextureStringArray, 80, 4);
 			startArrow.TextureUpdater = startArrowTextureUpdater;
@@ -1952,7 +1952,7 @@ namespace TempleDeath
 			if (collisionStruct.Direction == ECollisionDirection.Down)
 			{
 				// hero comes to parentize the platform
-				((Movable)a_collider).Parent = this;
+				a_collider.Parent = this;
 				collisionStruct.ToParent = true;
 				collisionStruct.HandleGravity = false;
 			}
@@ -1962,9 +1962,9 @@ namespace TempleDeath
 
 		public void HandleCollision(Hero hero)
 		{
-			((Movable)hero).AlreadyParentedInThisFrame = false;
+			hero.AlreadyParentedInThisFrame = false;
 			// whether or not, reset the collision list of the hero
-			((Collider)hero).ClearCollisionStructList();
+			hero.ClearCollisionStructList();
 
 			bool toParent = false;
 			bool isGravityToHandle = true;
@@ -1975,7 +1975,7 @@ namespace TempleDeath
 			isGravityToHandle &= collisionStruct.HandleGravity;
 
 			// collision with grid around
-			Rectangle spriteRectangle = ((Drawable)hero).SpriteRectangle;
+			Rectangle spriteRectangle = hero.SpriteRectangle;
 			spriteRectangle = GlobalClusterSet.GetCellsFromRectangle(spriteRectangle);
 
 			for (int col = spriteRectangle.X-1; col <= spriteRectangle.X + spriteRectangle.Width+1; ++col)
@@ -1988,7 +1988,7 @@ namespace TempleDeath
 
 						if (possiblyClusterizable != null)
 						{
-							collisionStruct = ((Collidable)possiblyClusterizable).Collide(hero);
+							collisionStruct = possiblyClusterizable.Collide(hero);
 							
 							if (collisionStruct.Collide)
 							{
@@ -2004,10 +2004,10 @@ namespace TempleDeath
 			if (!toParent)
 			{
 				// unparentize
-				((Movable)hero).Parent = null;
+				hero.Parent = null;
 			}
 
-			GravityPositionUpdater updater = ((Movable)hero).PositionUpdater as GravityPositionUpdater;
+			GravityPositionUpdater updater = hero.PositionUpdater as GravityPositionUpdater;
 				
 			updater.HandleGravity = isGravityToHandle;
 			if (isGravityToHandle)
