@@ -2186,7 +2186,7 @@ namespace TempleDeath
 			if (collisionStruct.Direction == ECollisionDirection.Down)
 			{
 				a_collider.TestAndHandleJump();
-	            PlatformBaseAudio.Instance.PlaySoundEffect(1);
+	            PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
 			}
 		}
 
